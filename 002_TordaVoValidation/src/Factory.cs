@@ -7,12 +7,13 @@ using DevExpress.Xpo.Metadata;
 using TordaVo.SELVOZODev;
 using TordaVo.Validation.Interfaces;
 using TordaVo.Validation.Validators;
+using TordaVo.Validation.Converters;
 
 namespace TordaVo.Validation
 {
     /// <summary>
-    /// Maps each importable record type to the validator built for it. The converter map is
-    /// optional and stays null when the public constructor is used.
+    /// Maps each importable record type to the validator built for it, and the types that have
+    /// one to their converter.
     /// </summary>
     public class Factory : IValidatorFactory, IConversionFactory
     {
@@ -89,6 +90,9 @@ namespace TordaVo.Validation
                     typeof(HQMS_SpecChangeOrderAction), new SCOActionValidator(
                         session, table, xpClassInfos, executeInUi, disallowedColumns, keyMapper, setup)
                 },
+            }, new Dictionary<Type, IConverter>
+            {
+                { typeof(HQMS_Inspection), new InspectionConverter() },
             })
         { }
 
@@ -112,8 +116,8 @@ namespace TordaVo.Validation
             _validators.Keys.Select(t => t.Name);
 
         /// <summary>
-        /// Always throws when no converter map was given, which is the case for the public
-        /// constructor.
+        /// Throws for a type with no registered converter; the public constructor registers the
+        /// one for HQMS_Inspection.
         /// </summary>
         public IConverter CreateConverter(XPClassInfo type)
         {

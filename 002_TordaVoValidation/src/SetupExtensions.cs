@@ -6,7 +6,7 @@ public static class SetupExtensions
     /// Only the first run of digits in the column name selects the setup slot, so "UserDefined3"
     /// maps to index 3. A name with no digits gives index -1, disabled, and no data type or list.
     /// </summary>
-    public static (int itemIndex, bool isEnabled, int? dataType, int? listSid) QueryUserDefinedSetup(
+    public static (int UDFNumber, bool Enabled, int? DataType, int? SELVOZOSysCodeType) QueryUserDefinedSetup(
         this TordaVo.SELVOZODev.HQMS_Setup setup, string columnName)
     {
         string numberStr = GetNumberInString(columnName);

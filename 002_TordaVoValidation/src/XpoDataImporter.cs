@@ -325,7 +325,7 @@ namespace TordaVo.Validation
                     {
                         // User-defined item columns whose setup slot is disabled are skipped, so
                         // they are never written.
-                        if (typeToImport.ClassType == typeof(HQMS_Items_1) && columnName.Contains("UserDefined") && !_setup.QueryUserDefinedSetup(columnName).isEnabled)
+                        if (typeToImport.ClassType == typeof(HQMS_Items_1) && columnName.Contains("UserDefined") && !_setup.QueryUserDefinedSetup(columnName).Enabled)
                         {
                             continue;
                         }

@@ -1,7 +1,6 @@
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using TordaVo.SELVOZODev;
-using TordaVo.SELVOZODev.Base;
 using System;
 using System.Collections.Generic;
 using System.IO;

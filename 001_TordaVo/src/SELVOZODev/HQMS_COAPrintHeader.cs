@@ -933,7 +933,7 @@ namespace TordaVo.SELVOZODev {
             var mainSerialLotNumbers = itemsString;
             // Along with the item, the procedure receives the current user name, the template key,
             // the criteria item's ItemID and UseCriteriaTypeSID; it runs on this header's Session.
-            var details = SprocHelperEx.ExecHZS_HQMS_prc_GetResultsForCOADetails(Session, mainItemNumber, mainSerialLotNumbers, QESXPO_Globals.UserName, templateID, CriteriaItemNumber?.ItemID, UseCriteriaTypeSID);
+            var details = SprocHelperEx.ExecALVELIO_HQMS_prc_GetResultsForCOADetails(Session, mainItemNumber, mainSerialLotNumbers, QESXPO_Globals.UserName, templateID, CriteriaItemNumber?.ItemID, UseCriteriaTypeSID);
             // Assigning this header to each line is what lets GetDetails, and so SaveDetails, find
             // the line by header key once it is saved.
             foreach (var item in details) {

@@ -269,7 +269,7 @@ namespace TordaVo.SELVOZODev
             // The procedure builds new result lines from the inspection's tests for the current
             // batch quantity and user. Existing lines on this header are neither removed nor
             // changed here.
-            var createResults = SprocHelperEx.HZS_HQMS_prc_GetInspectionTestsForResultsEntry(
+            var createResults = SprocHelperEx.ALVELIO_HQMS_prc_GetInspectionTestsForResultsEntry(
                                 Session, batchQty, inspectionID, userName, itemID);
 
             foreach (var record in createResults)

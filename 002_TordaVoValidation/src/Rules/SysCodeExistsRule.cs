@@ -11,7 +11,7 @@ namespace TordaVo.Validation.Rules
     /// </summary>
     public class SysCodeExistsRule : DbQueryRule<HQMS_SysCodes>
     {
-        public SysCodeExistsRule(Session session, int sysCodeType, bool allowNulls, Func<int, bool> exceptionCheck = null)
+        public SysCodeExistsRule(Session session, int sysCodeType, bool allowNulls = true, Func<int, bool> exceptionCheck = null)
             : base(session, CreateSysCodeCheckExpression(sysCodeType), true, allowNulls, exceptionCheck)
         {
             GetErrorMessage = v => ($"033, SysCode {v} of type {sysCodeType} does not exist in the SysCode table", null);

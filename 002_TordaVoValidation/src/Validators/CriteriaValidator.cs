@@ -44,7 +44,7 @@ namespace TordaVo.Validation.Validators
 
                                         ,{ "Value", new IRule[] { new NotNullRule()} }
 
-                                        ,{ "UnitOfMeasureSID", new IRule[] { new SysCodeExistsRule(session, SysCodeMasterTableCode.eSysCodeTables.UOM, true, (rowIndex) =>  IsBoolDataType(table, rowIndex)) } }
+                                        ,{ "UnitOfMeasureSID", new IRule[] { new SysCodeExistsRule(session, SysCodeType.UnitOfMeasure, true, (rowIndex) =>  IsBoolDataType(table, rowIndex)) } }
 
                                         ,{ "PositiveTolerance", new IRule[] { new TypeRule<decimal>() } }
 

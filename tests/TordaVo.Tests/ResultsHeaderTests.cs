@@ -1,0 +1,41 @@
+using System;
+using System.Linq;
+using DevExpress.Xpo;
+using TordaVo.SELVOZODev;
+using Xunit;
+
+namespace TordaVo.Tests
+{
+    [Collection("store")]
+    public class ResultsHeaderTests
+    {
+        [Fact]
+        public void CreatedHeaderWithRecreatedDetailsReadsBackThroughAnotherSession()
+        {
+            var uow = TestStore.Connect();
+            var test = new HQMS_Test(uow) { TestCode = "LEN", Description = "Length" };
+            var inspection = new HQMS_Inspection(uow) { InspectionCode = "IN1", Description = "Incoming" };
+            new HQMS_InspectionTest(uow) { InspectionID = inspection, TestID = test, IsActive = true, SortOrder = 1 };
+            new HQMS_Items_1(uow) { ItemID = "ITEM1", ItemNumber = "ITEM1" };
+            uow.CommitChanges();
+
+            var header = HQMS_ResultsHeader.Create(uow, "tester");
+            header.DocumentNumber = HQMS_ResultsHeader.GetNextDocumentNumber();
+            header.InspectionID = inspection;
+            header.ItemID = uow.GetObjectByKey<HQMS_Items_1>("ITEM1");
+            header.BatchQty = 5;
+            var details = header.RecreateDetails().ToList();
+            uow.CommitChanges();
+
+            var other = new Session();
+            var read = other.GetObjectByKey<HQMS_ResultsHeader>(header.ResultsHeaderID);
+            Assert.Equal("QA0000042", read.DocumentNumber);
+            Assert.Equal(5003, read.DocumentStatusSID.SysCodesID);
+            var line = Assert.Single(read.HQMS_Resultss);
+            Assert.Equal("LEN", line.TestID.TestCode);
+            Assert.Equal(5m, line.QtyTested);
+            Assert.Equal(1, read.TestsRemaining);
+            Assert.Equal(43, other.GetObjectByKey<HQMS_Setup>(1).LastDocumentNumber);
+        }
+    }
+}
