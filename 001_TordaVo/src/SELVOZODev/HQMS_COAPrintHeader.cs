@@ -903,7 +903,7 @@ namespace TordaVo.SELVOZODev {
             foreach (var secondaryItem in secondaryItems) {
                 // Lots for each secondary item come from its selected process-lot rows. An item
                 // with no selected lots contributes no lines at all.
-                var secondarySerialLotNumbers = GetSelectedSecondarySL(nestedUnitOfWork, secondaryItem.ItemID.ItemNumber).Select(s => s.SerialLotNumber).ToArray();
+                var secondarySerialLotNumbers = GetSelectedSecondarySL(nestedUnitOfWork, secondaryItem.ItemID.ItemID).Select(s => s.SerialLotNumber).ToArray();
                 if (secondarySerialLotNumbers.Length > 0) {
                     string itemNumber = secondaryItem.ItemID.ItemID;
                     string[] secondarySL = secondarySerialLotNumbers;
