@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using DevExpress.Xpo;
+using DevExpress.Xpo.DB;
 using TordaVo.SELVOZODev;
 using Xunit;
 
@@ -36,6 +37,28 @@ namespace TordaVo.Tests
             Assert.Equal(5m, line.QtyTested);
             Assert.Equal(1, read.TestsRemaining);
             Assert.Equal(43, other.GetObjectByKey<HQMS_Setup>(1).LastDocumentNumber);
+        }
+
+        [Fact]
+        public void MovedToHistoryHeaderReportsItsLockAndStoresNoneAndZeroAsNull()
+        {
+            var uow = TestStore.Connect();
+            var header = HQMS_ResultsHeader.Create(uow, "tester");
+            header.DocumentNumber = "QA0000042";
+            Assert.Empty(header.GetLocks());
+            header.Locked = true;
+            header.LockedBy = "other";
+            Assert.Equal(("QA0000042", "other"), (Assert.Single(header.GetLocks()).DocumentNumber, header.GetLocks()[0].LockedBy));
+            header.WorkOrderNumber = "<None>";
+            header.UserDefined2SID = 0;
+            header.UserDefined3SID = 7;
+            header.MoveToHistory();
+            uow.CommitChanges();
+
+            var row = ((InMemoryDataStore)XpoDefault.DataLayer.ConnectionProvider).Table("HQMS_ResultsHeader").Rows[header.ResultsHeaderID];
+            Assert.Equal((null, null, 7), (row["WorkOrderNumber"], row["UserDefined2SID"], row["UserDefined3SID"]));
+            var read = new Session().GetObjectByKey<HQMS_ResultsHeader>(header.ResultsHeaderID);
+            Assert.Equal((5001, null, 0), (read.DocumentStatusSID.SysCodesID, read.WorkOrderNumber, read.UserDefined2SID));
         }
     }
 }
