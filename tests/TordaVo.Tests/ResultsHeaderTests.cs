@@ -48,7 +48,8 @@ namespace TordaVo.Tests
             Assert.Empty(header.GetLocks());
             header.Locked = true;
             header.LockedBy = "other";
-            Assert.Equal(("QA0000042", "other"), (Assert.Single(header.GetLocks()).DocumentNumber, header.GetLocks()[0].LockedBy));
+            var held = Assert.Single(header.GetLocks());
+            Assert.Equal(("QA0000042", "other"), (held.DocumentNumber, held.LockedBy));
             header.WorkOrderNumber = "<None>";
             header.UserDefined2SID = 0;
             header.UserDefined3SID = 7;
