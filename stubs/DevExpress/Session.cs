@@ -422,7 +422,7 @@ namespace DevExpress.Xpo
         {
             get
             {
-                var objects = session.GetObjects(session.GetClassInfo(objectType), Criteria, false);
+                var objects = new Session(session.DataLayer).GetObjects(session.GetClassInfo(objectType), Criteria, false);
                 if (Properties.All(p => p.Property is AggregateOperand))
                     return new List<ViewRecord> { new ViewRecord(Properties.ToDictionary(p => p.Name, p => p.Property.EvaluateAggregate(objects))) };
                 return objects.Select(o => new ViewRecord(Properties.ToDictionary(p => p.Name, p => p.Property.Evaluate(o)))).ToList();

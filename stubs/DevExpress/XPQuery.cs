@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress XPO LINQ provider: the query runs as LINQ to Objects over the
 // session's objects, with comparisons and member access made to behave as they do in SQL
-// (values compared by value, a null reference in a path giving null instead of throwing).
+// (values compared by value, Equals calls converting as the store does, a null reference in a
+// path giving null instead of throwing).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -79,8 +80,13 @@ namespace DevExpress.Xpo
             return NeedsGuard(node.Expression) ? Guard(inner, node.Update(inner), node.Type) : node.Update(inner);
         }
 
+        static bool SqlEquals(object left, object right) => DevExpress.Data.Filtering.CriteriaOperator.Compare(left, right) == 0;
+
         protected override Expression VisitMethodCall(MethodCallExpression node)
         {
+            if (node.Method.Name == nameof(Equals) && node.Object != null && node.Arguments.Count == 1)
+                return Expression.Call(typeof(SqlLikeRewriter).GetMethod(nameof(SqlEquals), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static),
+                    Expression.Convert(Visit(node.Object), typeof(object)), Expression.Convert(Visit(node.Arguments[0]), typeof(object)));
             var inner = Visit(node.Object);
             var call = node.Update(inner, node.Arguments.Select(Visit));
             return NeedsGuard(node.Object) && node.Type != typeof(void) ? Guard(inner, call, node.Type) : call;

@@ -36,6 +36,10 @@ namespace TordaVo.Tests
             Assert.Equal("LEN", line.TestID.TestCode);
             Assert.Equal(5m, line.QtyTested);
             Assert.Equal(1, read.TestsRemaining);
+            line.QtyPassed = 5;
+            Assert.Equal(1, read.TestsRemaining);
+            line.Save();
+            Assert.Equal(0, header.TestsRemaining);
             Assert.Equal(43, other.GetObjectByKey<HQMS_Setup>(1).LastDocumentNumber);
         }
 

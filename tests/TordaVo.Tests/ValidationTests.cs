@@ -32,12 +32,18 @@ namespace TordaVo.Tests
             new HQMS_Inspection(uow) { InspectionCode = "IN1", Description = "Incoming" };
             new HQMS_Items_1(uow) { ItemID = "ITEM1", ItemNumber = "ITEM1" };
             new HQMS_Items_1(uow) { ItemID = "ITEM2", ItemNumber = "ITEM2" };
+            new HQMS_SpecChangeOrder(uow);
             uow.CommitChanges();
             classInfos = ConnectionHelper.GetPersistentTypes().ToDictionary(t => t.Name, t => uow.GetClassInfo(t));
         }
 
         Factory FactoryFor(DataTable table) =>
             new Factory(uow, table, uow.GetObjectByKey<HQMS_Setup>(1), keyMapper, classInfos, a => a(), new string[0]);
+
+        XpoDataImporter ImporterFor(DataTable table, Func<IEnumerable<string>, string, string> select, List<ValidationError> reported) =>
+            new XpoDataImporter(FactoryFor(table), uow, classInfos, uow.GetObjectByKey<HQMS_Setup>(1), select, reported.AddRange, keyMapper,
+                new Dictionary<Type, IDictionary<string, Func<Session, DataRow, object>>>(), new Dictionary<string, object>(),
+                new Dictionary<string, HashSet<string>>(), table, "import.xlsx");
 
         static DataTable Table(string columns, params string[] rows)
         {
@@ -62,6 +68,7 @@ namespace TordaVo.Tests
         [InlineData("HQMS_CriteriaSysCodeReject", "CriteriaSysCodeRejectID", "1", "x", "044")]
         [InlineData("HQMS_Test", "TestCategorySID", "Physical", "Chemistry", "056")]
         [InlineData("HQMS_SpecChangeOrderAction", "ActionTypeSID", "Approve", "Receiving", "033")]
+        [InlineData("HQMS_SpecChangeOrderAction", "SpecChangeOrderID", "1", "99", "027")]
         public void EachValidatorAcceptsAGoodRowAndReportsABadOne(string type, string columns, string good, string bad, string code)
         {
             var table = Table(columns, good, bad);
@@ -78,11 +85,12 @@ namespace TordaVo.Tests
             var table = Table("InspectionID|InspectionCode|Colour", "1|IN5|red", "2|IN5|");
             var errors = FactoryFor(table).CreateValidator(classInfos["HQMS_Inspection"]).ValidateTable(null, CancellationToken.None);
 
-            Assert.Equal(new[] { (0, " InspectionID(1)", "InspectionCode"), (0, " InspectionID(1)", "Colour"),
+            Assert.Equal(new[] { (0, " InspectionID(1)", "InspectionID"), (0, " InspectionID(1)", "InspectionCode"), (0, " InspectionID(1)", "Colour"),
                     (1, " InspectionID(2)", "InspectionCode"), (1, " InspectionID(2)", "Colour") },
                 errors.Select(e => (e.Row, e.KeyId, e.Column)));
-            Assert.StartsWith("Duplicated value: IN5", errors[0].Error);
-            Assert.StartsWith("054", errors[1].Error);
+            Assert.StartsWith("031, 1 already exists", errors[0].Error);
+            Assert.StartsWith("Duplicated value: IN5", errors[1].Error);
+            Assert.StartsWith("054", errors[2].Error);
             Assert.Null(FactoryFor(Table("InspectionCode", "IN5")).CreateValidator(classInfos["HQMS_Inspection"]).ValidateTable(null, CancellationToken.None));
         }
 
@@ -92,10 +100,7 @@ namespace TordaVo.Tests
             var table = Table("InspectionCode|Description|ApplyToSID", "IN2|Outgoing|Receiving", "IN3|Audit|Shipping");
             var reported = new List<ValidationError>();
             string guessed = null;
-            XpoDataImporter Importer(Func<IEnumerable<string>, string, string> select) => new XpoDataImporter(FactoryFor(table), uow, classInfos,
-                uow.GetObjectByKey<HQMS_Setup>(1), select, reported.AddRange, keyMapper,
-                new Dictionary<Type, IDictionary<string, Func<Session, DataRow, object>>>(), new Dictionary<string, object>(),
-                new Dictionary<string, HashSet<string>>(), table, "inspections.xlsx");
+            XpoDataImporter Importer(Func<IEnumerable<string>, string, string> select) => ImporterFor(table, select, reported);
 
             Assert.Equal(true, Importer((classes, guess) => guessed = guess).Import(null, CancellationToken.None));
             Assert.Equal("HQMS_Inspection", guessed);
@@ -108,6 +113,24 @@ namespace TordaVo.Tests
 
             Assert.Equal(false, Importer((classes, guess) => null).Import(null, CancellationToken.None));
             Assert.Throws<ArgumentException>(() => Importer((classes, guess) => "HQMS_Nothing").Import(null, CancellationToken.None));
+        }
+
+        [Fact]
+        public void ImportReportsAnExistingIntKeyAndStoresAListCriteriaWithItsCodeType()
+        {
+            TestStore.Code(uow, 20900, 0, "Colours");
+            TestStore.Code(uow, 90001, 20900, "Red");
+            uow.CommitChanges();
+            var table = Table("CriteriaID|CriteriaCode|Description|DataTypeSID|SysCodeTypeSID|Value",
+                "1|DUP|Duplicate|Number||5", "50|RED|Colour|System Code List|Colours|Red");
+            var reported = new List<ValidationError>();
+
+            Assert.Equal(true, ImporterFor(table, (classes, guess) => "HQMS_Criteria", reported).Import(null, CancellationToken.None));
+            var error = Assert.Single(reported);
+            Assert.Equal((0, "CriteriaID"), (error.Row, error.Column));
+            Assert.StartsWith("031, 1 already exists", error.Error);
+            var stored = new Session().GetObjectByKey<HQMS_Criteria>(50);
+            Assert.Equal((20900, 90001m), (stored.SysCodeTypeSID.SysCodesID, stored.Value));
         }
 
         [Fact]

@@ -47,6 +47,12 @@ namespace TordaVo.SELVOZODev {
             set { SetPropertyValue<HQMS_SysCodes>(nameof(UnitOfMeasureSID), ref fUnitOfMeasureSID, value); }
         }
 
+        HQMS_SysCodes fSysCodeTypeSID;
+        public HQMS_SysCodes SysCodeTypeSID {
+            get { return fSysCodeTypeSID; }
+            set { SetPropertyValue<HQMS_SysCodes>(nameof(SysCodeTypeSID), ref fSysCodeTypeSID, value); }
+        }
+
         decimal? fPositiveTolerance;
         public decimal? PositiveTolerance {
             get { return fPositiveTolerance; }
