@@ -150,7 +150,7 @@ namespace TordaVo
 
                 case HQMS_MConstants.CriteriaTestDataTypes.SysCodeCollectionSID:
                     {
-                        return (string.IsNullOrEmpty(formValue.ToString()) ? (decimal?)null : Convert.ToDecimal(formValue));
+                        return (string.IsNullOrEmpty(Convert.ToString(formValue)) ? (decimal?)null : Convert.ToDecimal(formValue));
                     }
 
                 case HQMS_MConstants.CriteriaTestDataTypes.TextCollectionSID:

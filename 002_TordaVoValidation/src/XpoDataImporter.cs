@@ -313,7 +313,7 @@ namespace TordaVo.Validation
                         ReportError(new[]
                         {
                             new ValidationError(rowIndex, null, columnName,
-                                string.Format("Unable to parse value: {0} to Key Column Type: {1}77", value,
+                                string.Format("Unable to parse value: {0} to Key Column Type: {1}", value,
                                     info.KeyProperty.MemberType), null)
                         });
                         return null;

@@ -10,7 +10,7 @@ namespace DevExpress.XtraRichEdit
 {
     public enum DocumentFormat { OpenXml }
 
-    public class RichEditControl
+    public class RichEditControl : System.IDisposable
     {
         public string HtmlText { get; private set; } = string.Empty;
 
@@ -21,5 +21,7 @@ namespace DevExpress.XtraRichEdit
                 .Select(p => "<p>" + WebUtility.HtmlEncode(string.Concat(p.Descendants<W.Text>().Select(t => t.Text))) + "</p>");
             HtmlText = "<html><body>" + string.Concat(paragraphs) + "</body></html>";
         }
+
+        public void Dispose() { }
     }
 }

@@ -38,7 +38,7 @@ namespace TordaVo.Tests
             var uow = TestStore.Connect();
             var test = new HQMS_Test(uow) { TestCode = "LEN", Description = "Length" };
             var item = new HQMS_Items_1(uow) { ItemID = "ITEM1", ItemNumber = "ITEM1" };
-            var part = new HQMS_Items_1(uow) { ItemID = "ITEM2", ItemNumber = "ITEM2" };
+            var part = new HQMS_Items_1(uow) { ItemID = "ITEM2", ItemNumber = "PART-2" };
             var criteria = new HQMS_Criteria(uow) { CriteriaCode = "LEN10", Value = 10, PositiveTolerance = 0.5m, NegativeTolerance = 0.3m };
             new HQMS_CriteriaTest(uow) { CriteriaID = criteria, TestID = test };
             foreach (var (lotItem, lot, value) in new[] { (item, "L1", 10.2m), (item, "L7", 9m), (part, "P1", 9.9m) })

@@ -90,6 +90,11 @@ namespace TordaVo.Tests
             Assert.Equal(Status.Failed, rejected.Passed);
             Assert.Equal("RJ", rejected.Returned_DefectCode);
             Assert.Equal(Status.Passed, Evaluate(uow, test, 2001).Passed);
+
+            criteria.UseListDefects = false;
+            criteria.Value = null;
+            uow.CommitChanges();
+            Assert.Equal(Status.Passed, Evaluate(uow, test, 1001).Passed);
         }
 
         [Fact]
@@ -99,7 +104,7 @@ namespace TordaVo.Tests
             criteria.UseEval = true;
             var defect = new HQMS_Defect(uow) { DefectCode = "HI" };
             new HQMS_CriteriaEvaluation(uow) { CriteriaID = criteria, Operator = ">", Value = 3, DefectID = defect };
-            new HQMS_CriteriaEvaluation(uow) { CriteriaID = criteria, Operator = "<", Value = 1, DefectID = defect };
+            new HQMS_CriteriaEvaluation(uow) { CriteriaID = criteria, Operator = "<", Value = 1, DefectID = new HQMS_Defect(uow) { DefectCode = "LO" } };
             uow.CommitChanges();
 
             var logic = Evaluate(uow, test, 5);
@@ -108,6 +113,11 @@ namespace TordaVo.Tests
             Assert.Equal("Entered Value: 5 > CriteriaEval Value: 3; ", logic.CriteriaEval_Message);
             Assert.Equal(2, logic.CriteriaEvaluationsDataSource.Count);
             Assert.Equal(Status.Passed, Evaluate(uow, test, 2).Passed);
+
+            new HQMS_CriteriaEvaluation(uow) { CriteriaID = criteria, Operator = ">", Value = 10 };
+            uow.CommitChanges();
+            var noDefect = Evaluate(uow, test, 11);
+            Assert.Equal((Status.Failed, (int?)0, (string)null), (noDefect.Passed, noDefect.Returned_DefectID, noDefect.Returned_DefectCode));
         }
     }
 }

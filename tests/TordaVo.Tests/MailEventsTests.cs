@@ -28,7 +28,7 @@ namespace TordaVo.Tests
             var mailEvent = new HQMS_MailEvent(uow)
             {
                 MailEventSID = uow.GetObjectByKey<HQMS_SysCodes>(3700), IsActive = true, SendAttachment = true,
-                MailAddressFromDatabase = true, MailTemplateSubject = "COA {CRTNumber}", BodyBinary = Docx("Certificate {CRTNumber} for {CustomerID1.Name}")
+                MailAddressFromDatabase = true, MailTemplateSubject = "COA {CRTNumber}", BodyBinary = Docx("p{margin:0} Certificate {CRTNumber} for {CustomerID1.Name}")
             };
             HQMS_MailEventAddressList Address(string email) => new HQMS_MailEventAddressList(uow) { EmailAddress = email };
             new HQMS_MailEventTO(uow) { MailEventID = mailEvent, IsActive = true, ApprovedEmailID = Address("lab@q.test"), FilterCriteria = "CRTNumber = 'CRT-7'" };
@@ -63,8 +63,21 @@ namespace TordaVo.Tests
             Assert.Equal("COA CRT-7", message.Headers["Subject"]);
             Assert.Equal(3, message.ToAddresses.Length);
             Assert.Equal("cc@q.test", message.Headers["Cc"]);
-            Assert.Contains(message.MessageParts, p => p.BodyData.Contains("Certificate CRT-7 for Acme"));
+            Assert.Contains(message.MessageParts, p => p.BodyData.Contains("p{margin:0} Certificate CRT-7 for Acme"));
             Assert.Contains(message.MessageParts, p => p.HeaderData.Contains("COA.pdf"));
+        }
+
+        [Fact]
+        public void ACustomerWithoutAddressesLeavesTheListRecipients()
+        {
+            using var server = SimpleSmtpServer.Start(Configuration.Configure().WithRandomPort().Port);
+            var (events, header) = Seed(server.Configuration.Port);
+            header.CustomerID1.EmailAddresses = null;
+            ((UnitOfWork)header.Session).CommitChanges();
+            events.LicenseKeyContainsEventAlerts = true;
+
+            Assert.True(events.SendEmail(), events.ErrorMessage);
+            Assert.Equal("lab@q.test", events.Email_To);
         }
 
         [Fact]

@@ -80,6 +80,29 @@ namespace TordaVo.Tests
         }
 
         [Fact]
+        public void EmptyCellsPassAndAListCriteriaWithoutItsCodeTypeColumnIsReported()
+        {
+            var criteria = FactoryFor(Table("CriteriaCode|DataTypeSID|Value", "LST|System Code List|Red")).CreateValidator(classInfos["HQMS_Criteria"]);
+            Assert.Null(criteria.Validate("CriteriaStatement", null, 0));
+            Assert.Contains(criteria.ValidateTable(null, CancellationToken.None), e => e.Error.StartsWith("025"));
+            var tests = FactoryFor(Table("DataTypeSID|DecimalPlaces", "Boolean|")).CreateValidator(classInfos["HQMS_Test"]);
+            Assert.Null(tests.Validate("DecimalPlaces", DBNull.Value, 0));
+        }
+
+        [Fact]
+        public void ItemUdfValuesAreCheckedByTheirSetupDataType()
+        {
+            var setup = uow.GetObjectByKey<HQMS_Setup>(1);
+            (setup.Items_UserDefinedEnabled1, setup.Items_UserDef1DataTypeSID) = (true, (int)UDFDataTypes.Boolean);
+            (setup.Items_UserDefinedEnabled2, setup.Items_UserDef2DataTypeSID) = (true, (int)UDFDataTypes.Integer);
+            var errors = FactoryFor(Table("UserDefined1|UserDefined2", "true|", "maybe|5")).CreateValidator(classInfos["HQMS_Items_1"]).ValidateTable(null, CancellationToken.None);
+
+            var error = Assert.Single(errors);
+            Assert.Equal((1, "UserDefined1"), (error.Row, error.Column));
+            Assert.StartsWith("051", error.Error);
+        }
+
+        [Fact]
         public void ValidateTableReportsUnknownColumnsAndDuplicatesWithTheRowKey()
         {
             var table = Table("InspectionID|InspectionCode|Colour", "1|IN5|red", "2|IN5|");

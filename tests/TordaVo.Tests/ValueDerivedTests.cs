@@ -41,6 +41,7 @@ namespace TordaVo.Tests
             Assert.Null(glblValueDerived(YesNoSID, null, uow, false));
             Assert.Equal("Receiving", glblValueDerived(SysCodeCollectionSID, 1001m, uow, true));
             Assert.Equal(1001m, glblValueDerived(SysCodeCollectionSID, 1001m, uow, false));
+            Assert.Null(glblSaveValueDerived(SysCodeCollectionSID, null, uow, 0));
             Assert.Equal("N/A", glblValueDerived(null, 1m, uow, true));
         }
     }

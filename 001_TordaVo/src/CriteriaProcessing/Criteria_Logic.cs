@@ -88,13 +88,13 @@ namespace TordaVo.CriteriaProcessing
 
             var critTest = new XPCollection<HQMS_CriteriaTest>(_session, new OperandProperty(nameof(HQMS_CriteriaTest.TestID)) == TestID);
 
-            // noCritINItemControls ends up false only when the single matching criteria row is
-            // flagged ReferenceOnly. If there are zero or several item rows and zero or several
-            // test rows, it stays true.
+            // noCritINItemControls ends up false only when the criteria row that FillCriteriaEntity
+            // picks (the single item row, else the first test row) is flagged ReferenceOnly. With
+            // no such row it stays true.
             if (critItems.Count == 1)
                 noCritINItemControls = Convert.ToBoolean(critItems[0].CriteriaID.ReferenceOnly) ? false : true;
 
-            else if (critTest.Count == 1)
+            else if (critTest.Count > 0)
                 noCritINItemControls = Convert.ToBoolean(critTest[0].CriteriaID.ReferenceOnly) ? false : true;
 
             var criteriaFound = false;
@@ -164,8 +164,8 @@ namespace TordaVo.CriteriaProcessing
             }
 
             var defaultDefectID = criteriaEntity.DefaultDefectID?.DefectID;
-            // A null criteria value becomes 0 here, so idealValue always has a value by the time
-            // it reaches EvaluateBoolAndSystemCodeListsCriteria.
+            // A null criteria value becomes 0 here for the tolerance limits. The yes/no and list
+            // types get the stored value, so a criteria with no value passes there.
             var idealValue = Convert.ToDecimal(criteriaEntity.Value);
             var positiveTolerance = criteriaEntity.PositiveTolerance;
             var negativeTolerance = criteriaEntity.NegativeTolerance;
@@ -177,7 +177,7 @@ namespace TordaVo.CriteriaProcessing
                 // other data type goes through tolerance limits.
                 case 2004:
                 case 2002:
-                    EvaluateBoolAndSystemCodeListsCriteria(criteriaEntity, defaultDefectID, idealValue);
+                    EvaluateBoolAndSystemCodeListsCriteria(criteriaEntity, defaultDefectID, criteriaEntity.Value);
                     break;
 
                 default:
@@ -389,9 +389,8 @@ namespace TordaVo.CriteriaProcessing
                     if (entryValue > criteriaEvaluation.Value)
                     {
                         SetCriteriaEvalInformation(entryValue, criteriaEvaluation);
-                        // Unlike the "=" case, this assumes the row has a defect and does not
-                        // check for null.
-                        Returned_DefectID = criteriaEvaluation.DefectID.DefectID;
+                        // As in the "=" case, a matching rule with no defect reports a defect ID of 0.
+                        Returned_DefectID = criteriaEvaluation.DefectID?.DefectID ?? 0;
                         Passed = Enums_Listing.TestingStatus.Failed;
                         Result_PassFailStatement = criteriaEvaluation.CriteriaID.FailStatement;
                     }
@@ -401,7 +400,7 @@ namespace TordaVo.CriteriaProcessing
                     if (entryValue < criteriaEvaluation.Value)
                     {
                         SetCriteriaEvalInformation(entryValue, criteriaEvaluation);
-                        Returned_DefectID = criteriaEvaluation.DefectID.DefectID;
+                        Returned_DefectID = criteriaEvaluation.DefectID?.DefectID ?? 0;
                         Passed = Enums_Listing.TestingStatus.Failed;
                         Result_PassFailStatement = criteriaEvaluation.CriteriaID.FailStatement;
                     }
@@ -431,10 +430,9 @@ namespace TordaVo.CriteriaProcessing
 
             }
 
-            // A non-matching ">", "<" or "=" row leaves Returned_DefectID unchanged. The code and
-            // description are therefore re-read from the current row whenever an earlier row set
-            // an ID.
-            if (Returned_DefectID != null)
+            // A non-matching ">", "<" or "=" row leaves Returned_DefectID unchanged, so the code and
+            // description are read from the current row only when its defect is the returned one.
+            if (Returned_DefectID == (criteriaEvaluation.DefectID?.DefectID ?? 0))
             {
                 Returned_DefectCode = criteriaEvaluation.DefectCodeDerived;
                 Returned_DefectDescription = criteriaEvaluation.DefectDescriptionDerived;

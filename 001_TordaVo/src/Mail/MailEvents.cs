@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Mail;
 using System.Net.Mime;
+using System.Text.RegularExpressions;
 
 namespace TordaVo.Mail
 {
@@ -79,14 +80,14 @@ namespace TordaVo.Mail
 
 
 
-                        DevExpress.Xpo.Session setupSession = new DevExpress.Xpo.Session();
+                        using DevExpress.Xpo.Session setupSession = new DevExpress.Xpo.Session();
 
                         // Mail server settings are read from the setup row with key 1.
                         SELVOZODev.HQMS_Setup ps = setupSession.GetObjectByKey<SELVOZODev.HQMS_Setup>(1);
 
 
-                        MailMessage mail = new MailMessage();
-                        SmtpClient SmtpServer = new SmtpClient();
+                        using MailMessage mail = new MailMessage();
+                        using SmtpClient SmtpServer = new SmtpClient();
                         mail.From = new MailAddress(ps.EmailFrom);
                         // MailAddressCollection.Add accepts a comma-separated list, which is why
                         // the recipient builders join addresses with commas.
@@ -99,7 +100,7 @@ namespace TordaVo.Mail
                         {
                             // The message is filled before the subject and body are set. Only 3700
                             // events add anything.
-                            GetAttachments(ref mail);
+                            GetAttachments(mail);
 
                         }
                         
@@ -147,7 +148,7 @@ namespace TordaVo.Mail
 
                 using (System.IO.MemoryStream ms = new System.IO.MemoryStream(bodyBinary))
                 {
-                    DevExpress.XtraRichEdit.RichEditControl ec = new DevExpress.XtraRichEdit.RichEditControl();
+                    using DevExpress.XtraRichEdit.RichEditControl ec = new DevExpress.XtraRichEdit.RichEditControl();
                     ec.LoadDocument(ms, DevExpress.XtraRichEdit.DocumentFormat.OpenXml);
                     returnFromRichEditControl = ec.HtmlText;
 
@@ -162,7 +163,7 @@ namespace TordaVo.Mail
         /// <summary>
         /// Returns the text between each start marker and the next end marker after it, in order.
         /// For example, "Lot {LotNo} of {CustomerID1.Name}" gives ["LotNo", "CustomerID1.Name"].
-        /// Each start marker needs a matching end marker after it.
+        /// A start marker with no end marker after it ends the list.
         /// </summary>
         static List<string> ExtractFromText(string body, string start, string end)
         {
@@ -176,7 +177,7 @@ namespace TordaVo.Mail
             while (!testComplete)
             {
                 pFrom = body.IndexOf(start);
-                if (pFrom != -1)
+                if (pFrom != -1 && body.IndexOf(end, pFrom) != -1)
                 {
                     pTo = pFrom + body.Substring(pFrom).IndexOf(end);
                     list.Add(body.Substring(pFrom + start.Length, pTo - pFrom - start.Length));
@@ -200,7 +201,8 @@ namespace TordaVo.Mail
         /// <summary>
         /// Each {path} is replaced with the value at that property path on the event's record.
         /// String.Replace changes every occurrence, so a repeated macro is filled in on its first
-        /// pass. Event codes other than 3700 and 3701 leave macros untouched.
+        /// pass. Event codes other than 3700 and 3701 leave macros untouched. Bracketed text that is
+        /// no property path, such as a CSS rule of the body's style block, is no macro and stays.
         /// </summary>
         private string ReplaceCurlyBracketsWithData(string textToReplace)
         {
@@ -208,7 +210,7 @@ namespace TordaVo.Mail
 
             string replacedValueString = textToReplace;
             var bracketedMacros = ExtractFromText(textToReplace, "{", "}");
-            foreach (var v in bracketedMacros)
+            foreach (var v in bracketedMacros.Where(m => Regex.IsMatch(m, @"^[\w.]+$")))
             {
 
                 switch (_mailEvent.MailEventSID.SysCodesID)
@@ -256,7 +258,7 @@ namespace TordaVo.Mail
             return source.GetType().GetProperty(property).GetValue(source, null);
         }
 
-        private void GetAttachments(ref MailMessage message)
+        private void GetAttachments(MailMessage message)
         {
             switch (_mailEvent.MailEventSID.SysCodesID)
             {
@@ -291,7 +293,7 @@ namespace TordaVo.Mail
             {
                 // Customer addresses may be separated by semicolons. They are changed to commas
                 // for MailAddressCollection.Add.
-                retVal = x.CustomerID1?.EmailAddresses.Replace(';', ',');
+                retVal = x.CustomerID1?.EmailAddresses?.Replace(';', ',');
             }
             return retVal;
         }

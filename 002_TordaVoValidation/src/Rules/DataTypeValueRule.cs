@@ -47,7 +47,8 @@ namespace TordaVo.Validation.Rules
                     return null;
                 case "system code list":
                 case "list":
-                    var s = _table.Rows[rowIndex]["SysCodeTypeSID"]?.ToString();
+                    // Without a SysCodeTypeSID column the type is not found.
+                    var s = _table.Columns.Contains("SysCodeTypeSID") ? _table.Rows[rowIndex]["SysCodeTypeSID"]?.ToString() : null;
                     var sysID = _session.SysCodeIdByDescription(s);
                     // A description that is not found yields 0.
                     if (sysID == 0)

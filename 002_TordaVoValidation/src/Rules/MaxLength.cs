@@ -3,7 +3,7 @@ using TordaVo.Validation.ValidationErrors;
 namespace TordaVo.Validation.Rules
 {
     /// <summary>
-    /// Null values pass, because the lifted comparison with a null length is false.
+    /// Null values pass: a null length is never over the limit.
     /// </summary>
     public class MaxLength : Interfaces.IRule
     {
@@ -18,8 +18,7 @@ namespace TordaVo.Validation.Rules
         {
             int? length = value?.ToString().Length; 
             int maxLength = _maxLength;
-            // A null length makes "<=" false, but "value?." keeps null from reaching the message.
-            if (length <= maxLength) return null;
+            if (length == null || length <= maxLength) return null;
 
             return new ValidationError(rowIndex, null, property, $"028, Length of '{value}': {value.ToString().Length}. Max Length: {_maxLength:G}");
         }

@@ -25,6 +25,8 @@ namespace TordaVo.Validation.Rules
             // HQMS_SysCodes.
             if (dataTypeSid != "2001" && !Utils.IsNullValue(value))
                 return new ValidationError(rowIndex, null, property, $"{property} value '037, {value}' should be NULL because DataTypeSID is not 2001");
+            if (dataTypeSid != "2001")
+                return null;
 
             string[] allowedValues = { "1", "2", "3", "4" };
             // A null value also fails here when DataTypeSID is "2001". Example: "2.0" or "5" are

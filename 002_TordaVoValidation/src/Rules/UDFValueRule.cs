@@ -37,6 +37,8 @@ namespace TordaVo.Validation.Rules
             switch (setupUserDefined.DataType)
             {
                 case (int)UDFDataTypes.Number:
+                case (int)UDFDataTypes.Integer:
+                case (int)UDFDataTypes.Currency:
                     if (Utils.IsNullValue(value))
                         break;
                     try { Convert.ChangeType(value, typeof(decimal)); }
@@ -65,8 +67,10 @@ namespace TordaVo.Validation.Rules
                         break;
                     msg = $"050, '{value}' length must be 200 characters or less";
                     break;
-                // Boolean UDF values are also tested by conversion to DateTime here.
                 case (int)UDFDataTypes.Boolean:
+                    if (!Utils.CanConvertToBool(value))
+                        msg = $"051, UDF field is setup as Boolean - Invalid Value {value}";
+                    break;
                 case (int)UDFDataTypes.Date:
                 case (int)UDFDataTypes.Time:
                     if (Utils.IsNullValue(value)) 
