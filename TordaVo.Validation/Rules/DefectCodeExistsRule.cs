@@ -12,12 +12,12 @@ namespace TordaVo.Validation.Rules
     public class DefectCodeExistsRule : DbQueryRule<HQMS_Defect>
     {
         public DefectCodeExistsRule(Session session, int defectCode)
-            : base(session, CreateSysCodeCheckExpression(defectCode), true, false)
+            : base(session, CreateDefectCodeCheckExpression(defectCode), true, false)
         {
             GetErrorMessage = v => ($"026, Defect {v} Code {defectCode} does not exist in the SysCode table", null);
         }
 
-        private static Func<string, object, int, Expression<Func<HQMS_Defect, bool>>> CreateSysCodeCheckExpression(int defectCode)
+        private static Func<string, object, int, Expression<Func<HQMS_Defect, bool>>> CreateDefectCodeCheckExpression(int defectCode)
         {
             return (m, v, i) => c => c.DefectCode == v.ToString();
         }

@@ -29,9 +29,9 @@ namespace TordaVo.Validation.Rules
 
         public ValidationError Check(string property, object value, int rowIndex)
         {
-            var samplesizeSID = _table.Rows[rowIndex]["SampleSizeSID"]?.ToString();
+            var sampleSizeSid = _table.Rows[rowIndex]["SampleSizeSID"]?.ToString();
             // An unresolved description gives 0, which matches neither list unless 0 is passed in.
-            var dataTypeSid = _session.Query<HQMS_SysCodes>().Where(s => s.SysCodeDesc == samplesizeSID).Select(s => s.SysCodesID).FirstOrDefault();
+            var dataTypeSid = _session.Query<HQMS_SysCodes>().Where(s => s.SysCodeDesc == sampleSizeSid).Select(s => s.SysCodesID).FirstOrDefault();
             // A code in neither list allows both null and non-null values.
             if (!Utils.IsNullValue(value))
             {

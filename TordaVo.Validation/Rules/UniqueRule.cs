@@ -12,14 +12,14 @@ namespace TordaVo.Validation.Rules
         /// </summary>
         public UniqueRule(DataTable table) : base(
             table,
-            (member, value, tableRow) =>
+            (member, value, dataTable) =>
             {
-                if (!tableRow.Columns.Contains(member))
+                if (!dataTable.Columns.Contains(member))
                     throw new ArgumentException("053, Table doesn't contain " + member + " column");
 
                 var foundValue = false;
 
-                foreach (DataRow row in tableRow.Rows)
+                foreach (DataRow row in dataTable.Rows)
                 {
                     var itemValue = row[member];
                     if (Utils.IsNullValue(itemValue) || !Equals(itemValue, value))

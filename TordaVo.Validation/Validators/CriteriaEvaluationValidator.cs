@@ -30,7 +30,7 @@ namespace TordaVo.Validation.Validators
                             new NotNullRule(),
                             //Always check if the row already exists in the DB in the case of importing it will be removed from the dictionary if it updating
                             new NotInDbRule<HQMS_CriteriaEvaluation>(session),
-                            new UniqueRule(table) //But make sure that there are not 2 rows with the same CriterientEvaluationID
+                            new UniqueRule(table) //But make sure that there are not 2 rows with the same CriteriaEvaluationID
                         }
                     }
                     ,{ "CriteriaID", new IRule[] { new TypeRule<string>(),

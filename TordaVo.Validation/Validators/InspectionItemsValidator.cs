@@ -46,7 +46,7 @@ namespace TordaVo.Validation.Validators
                         new IRule[]
                         {
                             new TypeRule<string>(),
-                            new InDbRule<HQMS_Inspection>(session, (s, o, arg3) => d => d.InspectionCode == (string)o, false)
+                            new InDbRule<HQMS_Inspection>(session, (s, o, row) => d => d.InspectionCode == (string)o, false)
                         }
                     },
                     {
@@ -54,7 +54,7 @@ namespace TordaVo.Validation.Validators
                         new IRule[]
                         {
                             new TypeRule<string>(),
-                            new InDbRule<HQMS_Items_1>(session, (s, o, arg3) => d => d.ItemNumber == (string)o, false)
+                            new InDbRule<HQMS_Items_1>(session, (s, o, row) => d => d.ItemNumber == (string)o, false)
                         }
                     }
                 },

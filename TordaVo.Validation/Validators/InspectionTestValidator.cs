@@ -47,7 +47,7 @@ namespace TordaVo.Validation.Validators
                         new IRule[]
                         {
                             new TypeRule<string>(),
-                            new InDbRule<HQMS_Inspection>(session, (s, o, arg3) => d => d.InspectionCode == (string)o, false)
+                            new InDbRule<HQMS_Inspection>(session, (s, o, row) => d => d.InspectionCode == (string)o, false)
                         }
                     },
                     {
@@ -55,7 +55,7 @@ namespace TordaVo.Validation.Validators
                         new IRule[]
                         {
                             new TypeRule<string>(),
-                            new InDbRule<HQMS_Test>(session, (s, o, arg3) => d => d.TestCode == (string)o, false)
+                            new InDbRule<HQMS_Test>(session, (s, o, row) => d => d.TestCode == (string)o, false)
                         }
                     },
                     {

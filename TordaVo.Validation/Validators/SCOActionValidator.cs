@@ -26,7 +26,7 @@ namespace TordaVo.Validation.Validators
                 },
                 {
                     nameof(HQMS_SpecChangeOrderAction.SpecChangeOrderID),
-                    new IRule[] { new NotNullRule(), new InDbRule<HQMS_SpecChangeOrder>(session, (s, o, arg3) => d => d.ID.Equals(o), false) }
+                    new IRule[] { new NotNullRule(), new InDbRule<HQMS_SpecChangeOrder>(session, (s, o, row) => d => d.ID.Equals(o), false) }
                 },
                 {
                     nameof(HQMS_SpecChangeOrderAction.ActionCode),

@@ -113,7 +113,7 @@ namespace TordaVo.Validation.Validators
                 // A null cell, or a property type with no class info, passes unless the XPO member
                 // is marked not nullable; a member that cannot be found counts as nullable.
                 if (Utils.IsNullValue(value) ||
-                    !_xpClassInfos.TryGetValue(propertyType.Name, out var refenceXpClassInfo))
+                    !_xpClassInfos.TryGetValue(propertyType.Name, out var referenceXpClassInfo))
                 {
                     var isNullable = (xpClassInfo.ObjectProperties.Cast<XPMemberInfo>().FirstOrDefault(m =>
                           m.Name == propertyInfo.Name))?.IsNullable;
@@ -140,14 +140,14 @@ namespace TordaVo.Validation.Validators
                         }
                     }
 
-                    var recievedValue = value;
+                    var receivedValue = value;
 
                     try
                     {
                         // The cell is converted to the key's type before lookup, e.g. "12" to an
                         // int key of 12; a failed conversion or a missing object both fall through
                         // to the key mapper.
-                        var key = Convert.ChangeType(value, refenceXpClassInfo.KeyProperty.MemberType);
+                        var key = Convert.ChangeType(value, referenceXpClassInfo.KeyProperty.MemberType);
                         value = _session.GetObjectByKey(propertyType, key);
 
                         if (value == null) throw new NullReferenceException();
@@ -155,7 +155,7 @@ namespace TordaVo.Validation.Validators
                     catch
                     {
                         if (_keyMapper != null)
-                            value = _keyMapper.TryToGetObjectByMappedKey(_session, propertyType, refenceXpClassInfo, recievedValue);
+                            value = _keyMapper.TryToGetObjectByMappedKey(_session, propertyType, referenceXpClassInfo, receivedValue);
                     }
 
                     // Still null after direct lookup and mapping means the key is unknown; the
@@ -166,7 +166,7 @@ namespace TordaVo.Validation.Validators
                                 rowIndex,
                                 null,
                                 propertyInfo.Name,
-                                $"056, Unable to find key: {recievedValue} in table: {refenceXpClassInfo.TableName}"
+                                $"056, Unable to find key: {receivedValue} in table: {referenceXpClassInfo.TableName}"
                             );
                     }
                 }
@@ -176,7 +176,7 @@ namespace TordaVo.Validation.Validators
                             rowIndex,
                             null,
                             propertyInfo.Name,
-                            $"057, Unable to parse column: {propertyInfo.Name} value: {value} to Key Column Type: {refenceXpClassInfo.KeyProperty.MemberType}");
+                            $"057, Unable to parse column: {propertyInfo.Name} value: {value} to Key Column Type: {referenceXpClassInfo.KeyProperty.MemberType}");
                 }
             }
             return null;

@@ -70,7 +70,7 @@ namespace TordaVo.CriteriaProcessing
             var hqmsInspTest = _session.GetObjectByKey<HQMS_InspectionTest>(InspectionTestID);
 
             bool? applyCritInTest = true;          // The default = true  so that if applyCritInTest is not set.. we go ahead and look for the criteria data.
-            bool? noCritINItemControls = true;     // The default = true so that if noCritINItemControls is not set.. well.. we go ahead and look for the criteria data.
+            bool? noCritInItemControls = true;     // The default = true so that if noCritInItemControls is not set.. well.. we go ahead and look for the criteria data.
 
             Test_Entity = _session.GetObjectByKey<HQMS_Test>(TestID);
             // When there is no inspection test row, evaluation goes on only if a test with TestID
@@ -88,14 +88,14 @@ namespace TordaVo.CriteriaProcessing
 
             var critTest = new XPCollection<HQMS_CriteriaTest>(_session, new OperandProperty(nameof(HQMS_CriteriaTest.TestID)) == TestID);
 
-            // noCritINItemControls ends up false only when the criteria row that FillCriteriaEntity
+            // noCritInItemControls ends up false only when the criteria row that FillCriteriaEntity
             // picks (the single item row, else the first test row) is flagged ReferenceOnly. With
             // no such row it stays true.
             if (critItems.Count == 1)
-                noCritINItemControls = Convert.ToBoolean(critItems[0].CriteriaID.ReferenceOnly) ? false : true;
+                noCritInItemControls = Convert.ToBoolean(critItems[0].CriteriaID.ReferenceOnly) ? false : true;
 
             else if (critTest.Count > 0)
-                noCritINItemControls = Convert.ToBoolean(critTest[0].CriteriaID.ReferenceOnly) ? false : true;
+                noCritInItemControls = Convert.ToBoolean(critTest[0].CriteriaID.ReferenceOnly) ? false : true;
 
             var criteriaFound = false;
             var criteriaItemFound = false;
@@ -113,7 +113,7 @@ namespace TordaVo.CriteriaProcessing
                 // Criteria are applied when the inspection test asks for them or when the matched
                 // criteria are not reference-only. If both are false in non-display mode, nothing
                 // is assigned, so Passed keeps its default of Passed.
-                if (applyCritInTest == true || noCritINItemControls == true)
+                if (applyCritInTest == true || noCritInItemControls == true)
                 {
                     // Go ahead and load the values..
                     if (criteriaFound == true || criteriaItemFound == true)
@@ -152,7 +152,7 @@ namespace TordaVo.CriteriaProcessing
         /// Evaluation rules (UseEval) take priority over every other criteria type. Otherwise the
         /// data type's system code picks between exact or list matching and tolerance limits.
         /// </summary>
-        private void ProcessCriteria(HQMS_Criteria criteriaEntity, bool criteriaItemFOund)
+        private void ProcessCriteria(HQMS_Criteria criteriaEntity, bool criteriaItemFound)
         {
             Criteria_UsePassFailStmtDerivValue = criteriaEntity.UsePassFailStmtDerivValue;
 

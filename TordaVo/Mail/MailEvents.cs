@@ -83,12 +83,12 @@ namespace TordaVo.Mail
                         using DevExpress.Xpo.Session setupSession = new DevExpress.Xpo.Session();
 
                         // Mail server settings are read from the setup row with key 1.
-                        SELVOZODev.HQMS_Setup ps = setupSession.GetObjectByKey<SELVOZODev.HQMS_Setup>(1);
+                        SELVOZODev.HQMS_Setup setup = setupSession.GetObjectByKey<SELVOZODev.HQMS_Setup>(1);
 
 
                         using MailMessage mail = new MailMessage();
-                        using SmtpClient SmtpServer = new SmtpClient();
-                        mail.From = new MailAddress(ps.EmailFrom);
+                        using SmtpClient smtpClient = new SmtpClient();
+                        mail.From = new MailAddress(setup.EmailFrom);
                         // MailAddressCollection.Add accepts a comma-separated list, which is why
                         // the recipient builders join addresses with commas.
                         if (!string.IsNullOrWhiteSpace(Email_To )) mail.To.Add(Email_To);
@@ -111,15 +111,15 @@ namespace TordaVo.Mail
                         mail.Body = GenerateEmailBody(_mailEvent.BodyBinary);
 
 
-                        SmtpServer.Port = ps.SmtpServerPort;
-                        SmtpServer.Host = ps.SmtpServerName;
+                        smtpClient.Port = setup.SmtpServerPort;
+                        smtpClient.Host = setup.SmtpServerName;
 
-                        SmtpServer.EnableSsl = ps.SmtpEnableSSL;
-                        SmtpServer.UseDefaultCredentials = false;
+                        smtpClient.EnableSsl = setup.SmtpEnableSSL;
+                        smtpClient.UseDefaultCredentials = false;
 
-                        SmtpServer.Credentials = new NetworkCredential(ps.SmtpUserName, ps.SmtpPassword);
-                        SmtpServer.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
-                        SmtpServer.Send(mail);
+                        smtpClient.Credentials = new NetworkCredential(setup.SmtpUserName, setup.SmtpPassword);
+                        smtpClient.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
+                        smtpClient.Send(mail);
 
 
                     }
@@ -288,12 +288,12 @@ namespace TordaVo.Mail
         {
             string retVal = string.Empty;
             
-            HQMS_COAPrintHeader x = session.GetObjectByKey<SELVOZODev.HQMS_COAPrintHeader>(ParentObjectID);
-            if (x?.CustomerID != null)
+            HQMS_COAPrintHeader header = session.GetObjectByKey<SELVOZODev.HQMS_COAPrintHeader>(ParentObjectID);
+            if (header?.CustomerID != null)
             {
                 // Customer addresses may be separated by semicolons. They are changed to commas
                 // for MailAddressCollection.Add.
-                retVal = x.CustomerID1?.EmailAddresses?.Replace(';', ',');
+                retVal = header.CustomerID1?.EmailAddresses?.Replace(';', ',');
             }
             return retVal;
         }
@@ -372,28 +372,28 @@ namespace TordaVo.Mail
             }
 
 
-            foreach (var emailTO in _mailEvent.HQMS_MailEventCCs)
+            foreach (var emailCC in _mailEvent.HQMS_MailEventCCs)
             {
-                if (emailTO.IsActive)
+                if (emailCC.IsActive)
                 {
-                    if (emailTO.FilterCriteria != null)
+                    if (emailCC.FilterCriteria != null)
                     {
                         switch (_mailEvent.MailEventSID.SysCodesID)
                         {
                             case 3700:
 
-                                int count = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_COAPrintHeader), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailTO.FilterCriteria + " AND COAPrintHeaderID = " + Convert.ToString(ParentObjectID))));
+                                int count = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_COAPrintHeader), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailCC.FilterCriteria + " AND COAPrintHeaderID = " + Convert.ToString(ParentObjectID))));
                                 if (count > 0)
                                 {
-                                    Email_CC = Email_CC + "," + emailTO.ApprovedEmailID.EmailAddress;
+                                    Email_CC = Email_CC + "," + emailCC.ApprovedEmailID.EmailAddress;
                                 }
                                 break;
 
                             case 3701:
-                                int count1 = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_Results), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailTO.FilterCriteria + " AND ResultsID = " + Convert.ToString(ParentObjectID))));
+                                int count1 = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_Results), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailCC.FilterCriteria + " AND ResultsID = " + Convert.ToString(ParentObjectID))));
                                 if (count1 > 0)
                                 {
-                                    Email_CC = Email_CC + "," + emailTO.ApprovedEmailID.EmailAddress;
+                                    Email_CC = Email_CC + "," + emailCC.ApprovedEmailID.EmailAddress;
                                 }
                                 break;                    
                         }//switch
@@ -401,35 +401,35 @@ namespace TordaVo.Mail
                     }
                     else
                     {
-                        Email_CC = Email_CC + "," + emailTO.ApprovedEmailID.EmailAddress;
+                        Email_CC = Email_CC + "," + emailCC.ApprovedEmailID.EmailAddress;
                     }
                 }
             }
 
 
 
-            foreach (var emailTO in _mailEvent.HQMS_MailEventBCCs)
+            foreach (var emailBCC in _mailEvent.HQMS_MailEventBCCs)
             {
-                if (emailTO.IsActive)
+                if (emailBCC.IsActive)
                 {
-                    if (emailTO.FilterCriteria != null)
+                    if (emailBCC.FilterCriteria != null)
                     {
                         switch (_mailEvent.MailEventSID.SysCodesID)
                         {
                             case 3700:
 
-                                int count = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_COAPrintHeader), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailTO.FilterCriteria + " AND COAPrintHeaderID = " + Convert.ToString(ParentObjectID))));
+                                int count = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_COAPrintHeader), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailBCC.FilterCriteria + " AND COAPrintHeaderID = " + Convert.ToString(ParentObjectID))));
                                 if (count > 0)
                                 {
-                                    Email_BCC = Email_BCC + "," + emailTO.ApprovedEmailID.EmailAddress;
+                                    Email_BCC = Email_BCC + "," + emailBCC.ApprovedEmailID.EmailAddress;
                                 }
                                 break;
 
                             case 3701:
-                                int count1 = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_Results), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailTO.FilterCriteria + " AND ResultsID = " + Convert.ToString(ParentObjectID))));
+                                int count1 = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_Results), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailBCC.FilterCriteria + " AND ResultsID = " + Convert.ToString(ParentObjectID))));
                                 if (count1 > 0)
                                 {
-                                    Email_BCC = Email_BCC + "," + emailTO.ApprovedEmailID.EmailAddress;
+                                    Email_BCC = Email_BCC + "," + emailBCC.ApprovedEmailID.EmailAddress;
                                 }
                                 break;
 
@@ -440,7 +440,7 @@ namespace TordaVo.Mail
                     }
                     else
                     {
-                        Email_BCC = Email_BCC + "," + emailTO.ApprovedEmailID.EmailAddress;
+                        Email_BCC = Email_BCC + "," + emailBCC.ApprovedEmailID.EmailAddress;
                     }
                 }
             }

@@ -895,7 +895,7 @@ namespace TordaVo.SELVOZODev {
             // Example: template key 12 is sent as 12, while no template, key 0 or key -1 all
             // become null. The ?? 0 turns a missing template into 0, so one comparison covers both
             // cases.
-            var mainDetails = ProcessMainOrSecondarylItem(mainItemNumber, mainSL, (COATemplateHeaderID?.COATemplateHeaderID ?? 0) != 0 && COATemplateHeaderID.COATemplateHeaderID != -1 ? COATemplateHeaderID.COATemplateHeaderID : (int?)null, false);
+            var mainDetails = ProcessMainOrSecondaryItem(mainItemNumber, mainSL, (COATemplateHeaderID?.COATemplateHeaderID ?? 0) != 0 && COATemplateHeaderID.COATemplateHeaderID != -1 ? COATemplateHeaderID.COATemplateHeaderID : (int?)null, false);
 
             // Secondary items are read from the nested unit of work, including rows not yet linked
             // to any header, so pending edits in that unit of work take part.
@@ -908,7 +908,7 @@ namespace TordaVo.SELVOZODev {
                     string itemNumber = secondaryItem.ItemID.ItemID;
                     string[] secondarySL = secondarySerialLotNumbers;
 
-                    var secondaryDetails = ProcessMainOrSecondarylItem(itemNumber, secondarySL, (secondaryItem.COATemplateHeaderID?.COATemplateHeaderID ?? 0) != 0 && secondaryItem.COATemplateHeaderID.COATemplateHeaderID != -1 ? secondaryItem.COATemplateHeaderID.COATemplateHeaderID : (int?)null, true);
+                    var secondaryDetails = ProcessMainOrSecondaryItem(itemNumber, secondarySL, (secondaryItem.COATemplateHeaderID?.COATemplateHeaderID ?? 0) != 0 && secondaryItem.COATemplateHeaderID.COATemplateHeaderID != -1 ? secondaryItem.COATemplateHeaderID.COATemplateHeaderID : (int?)null, true);
                     // Concat is deferred, so the chain grows one secondary item at a time and is
                     // evaluated only when the result is enumerated.
                     mainDetails = mainDetails.Concat(secondaryDetails);
@@ -926,7 +926,7 @@ namespace TordaVo.SELVOZODev {
         /// string with nulls as empty entries: ['L1', null, 'L3'] becomes 'L1,,L3', and no lots
         /// becomes an empty string.
         /// </summary>
-        private IEnumerable<HQMS_COAPrintDetail> ProcessMainOrSecondarylItem(string itemNumber, IEnumerable<string> serialLotNumbers, int? templateID, bool SecondaryItem) {
+        private IEnumerable<HQMS_COAPrintDetail> ProcessMainOrSecondaryItem(string itemNumber, IEnumerable<string> serialLotNumbers, int? templateID, bool isSecondaryItem) {
             var itemsString = String.Join(",", serialLotNumbers.Select(s => s ?? ""));
 
             var mainItemNumber = itemNumber;
@@ -937,7 +937,7 @@ namespace TordaVo.SELVOZODev {
             // Assigning this header to each line is what lets GetDetails, and so SaveDetails, find
             // the line by header key once it is saved.
             foreach (var item in details) {
-                item.SecondaryItem = SecondaryItem;
+                item.SecondaryItem = isSecondaryItem;
                 item.COAPrintHeaderID = this;
             }
             return details;
@@ -1060,7 +1060,7 @@ namespace TordaVo.SELVOZODev {
             return new LockDescriptor[] { };
 
         }
-        public void LockRelatedEntities(string userName, DateTime lockeDate, string formName) {
+        public void LockRelatedEntities(string userName, DateTime lockedDate, string formName) {
             //Right now there are no related entities
         }
         public void UnLockRelatedEntities() {
@@ -1075,8 +1075,8 @@ namespace TordaVo.SELVOZODev {
                 return;
             // Stored details absent from the given set are deleted. Membership is decided by the
             // detail objects' equality, not by comparing any field.
-            var odsToRemove = GetDetails().Except(details);
-            foreach (var detail in odsToRemove) {
+            var detailsToRemove = GetDetails().Except(details);
+            foreach (var detail in detailsToRemove) {
                 detail.Delete();
             }
             // Every given detail is saved, new or existing. Nothing is committed here; that is

@@ -47,23 +47,23 @@ namespace TordaVo.SELVOZODev
         {
             get
             {
-                int TestsRemaining = 0;
+                int testsRemaining = 0;
 
                 // The count runs as an aggregate query against the database each time the property
                 // is read. Unsaved changes to result lines in this session are not counted, and a
                 // header that has not been saved yet matches no rows.
-                XPView v = new XPView(this.Session, typeof(HQMS_Results));
-                v.Properties.Add(new ViewProperty("TestsRemaining", SortDirection.Ascending, "Count()", false, true));
+                XPView view = new XPView(this.Session, typeof(HQMS_Results));
+                view.Properties.Add(new ViewProperty("TestsRemaining", SortDirection.Ascending, "Count()", false, true));
                 // A test counts as remaining only while both QtyPassed and QtyFailed are null.
                 // Setting either one, even to zero, takes it out of the count.
-                v.Criteria = CriteriaOperator.Parse("IsNull(QtyPassed) && IsNull(QtyFailed) && ResultsHeaderID = ?", this.ResultsHeaderID);
+                view.Criteria = CriteriaOperator.Parse("IsNull(QtyPassed) && IsNull(QtyFailed) && ResultsHeaderID = ?", this.ResultsHeaderID);
                 // The aggregate view gives a single row. The guard keeps the result at 0 if no row
                 // comes back.
-                if (v.Count > 0)
+                if (view.Count > 0)
                 {
-                    TestsRemaining = Convert.ToInt32(v[0]["TestsRemaining"]);
+                    testsRemaining = Convert.ToInt32(view[0]["TestsRemaining"]);
                 }
-                return TestsRemaining;
+                return testsRemaining;
             }
         }
         #endregion
@@ -96,7 +96,7 @@ namespace TordaVo.SELVOZODev
             // The setup counter always lives in the HQMS_Setup row with key 1. The true argument
             // makes XPO reload it from the database instead of using a cached copy, so the
             // increment starts from the stored value.
-            var Setup = session.GetObjectByKey<HQMS_Setup>(1, true);
+            var setup = session.GetObjectByKey<HQMS_Setup>(1, true);
             stopwatch.Stop();
             timerMessage += "Get Setup Record : " + stopwatch.Elapsed.TotalSeconds + Environment.NewLine;
 
@@ -107,28 +107,28 @@ namespace TordaVo.SELVOZODev
 
             // If there is no setup row, no number is issued and the caller gets null. timerMessage
             // then holds only the fetch timing.
-            if (Setup == null)
+            if (setup == null)
             {
                 return null;
             }
             else
             {
                 stopwatch.Restart();
-                documentPrefix = Setup.DocumentPrefix;
-                docCount = Setup.LastDocumentNumber;
-                Setup.LastDocumentNumber = Setup.LastDocumentNumber + 1;
-                Setup.LastModifiedBy = QESXPO_Globals.UserName;
-                Setup.LastModifiedDate = DateTime.Now;
+                documentPrefix = setup.DocumentPrefix;
+                docCount = setup.LastDocumentNumber;
+                setup.LastDocumentNumber = setup.LastDocumentNumber + 1;
+                setup.LastModifiedBy = QESXPO_Globals.UserName;
+                setup.LastModifiedDate = DateTime.Now;
                 // RowVersion is raised by hand here, so every save of the setup record through
                 // this path must also bump it, or the version check will not see the change.
-                Setup.RowVersion = Setup.RowVersion + 1; // This is needed because the optimistic concurrency flag is not attribute based.
+                setup.RowVersion = setup.RowVersion + 1; // This is needed because the optimistic concurrency flag is not attribute based.
                 stopwatch.Stop();
                 timerMessage += "setting setup variables : " + stopwatch.Elapsed.TotalSeconds + Environment.NewLine;
 
                 stopwatch.Restart();
                 // The counter is saved right away, before the number is returned. A number is
                 // therefore used up even if the caller never saves the document that takes it.
-                session.Save(Setup);
+                session.Save(setup);
                 stopwatch.Stop();
                 timerMessage += "Save Setup Record : " + stopwatch.Elapsed.TotalSeconds + Environment.NewLine;
                 // The prefix becomes part of a custom numeric format string, so any prefix
@@ -156,59 +156,59 @@ namespace TordaVo.SELVOZODev
             // The header is created in the caller's session and is not saved here. DocumentNumber
             // is not set either, so the caller has to assign one, for example from
             // GetNextDocumentNumber.
-            HQMS_ResultsHeader HQMS_ResultsHeader = new HQMS_ResultsHeader(session);
+            HQMS_ResultsHeader resultsHeader = new HQMS_ResultsHeader(session);
             {
                 // A new document starts in the New status. The status code row must exist in
                 // HQMS_SysCodes, or the reference stays null.
-                HQMS_ResultsHeader.DocumentStatusSID = session.GetObjectByKey<HQMS_SysCodes>((int)DocumentStatusType.New);
-                HQMS_ResultsHeader.BatchQty = 1;
-                HQMS_ResultsHeader.ControlDocumentType = "None";
-                HQMS_ResultsHeader.SalesOrderHeaderID = null;
-                HQMS_ResultsHeader.OperationID = null;
-                HQMS_ResultsHeader.VendorID = null;
-                HQMS_ResultsHeader.LocationID = null;
-                HQMS_ResultsHeader.SimpleTrackingNumber = null;
-                HQMS_ResultsHeader.ReceiptID = null;
-                HQMS_ResultsHeader.POLineNumber = null;
-                HQMS_ResultsHeader.TotalQtyPassed = null;
-                HQMS_ResultsHeader.TotalQtyFailed = null;
-                HQMS_ResultsHeader.Qty = null;
-                HQMS_ResultsHeader.Cycle = 1;
+                resultsHeader.DocumentStatusSID = session.GetObjectByKey<HQMS_SysCodes>((int)DocumentStatusType.New);
+                resultsHeader.BatchQty = 1;
+                resultsHeader.ControlDocumentType = "None";
+                resultsHeader.SalesOrderHeaderID = null;
+                resultsHeader.OperationID = null;
+                resultsHeader.VendorID = null;
+                resultsHeader.LocationID = null;
+                resultsHeader.SimpleTrackingNumber = null;
+                resultsHeader.ReceiptID = null;
+                resultsHeader.POLineNumber = null;
+                resultsHeader.TotalQtyPassed = null;
+                resultsHeader.TotalQtyFailed = null;
+                resultsHeader.Qty = null;
+                resultsHeader.Cycle = 1;
                 // ApplyToSID defaults to the HQMS_SysCodes row with key 1001. As with the status,
                 // it is null if that row is missing.
-                HQMS_ResultsHeader.ApplyToSID = session.GetObjectByKey<HQMS_SysCodes>(1001);
-                HQMS_ResultsHeader.GradeID = null;
-                HQMS_ResultsHeader.InPlaceGroupSID = null;
-                HQMS_ResultsHeader.Duplicate = null;
-                HQMS_ResultsHeader.DuplicatedResultHeaderID = null;
-                HQMS_ResultsHeader.TrackingID = null;
-                HQMS_ResultsHeader.LotNumber = null;
-                HQMS_ResultsHeader.NoteID = null;
-                HQMS_ResultsHeader.ExternalTest = null;
+                resultsHeader.ApplyToSID = session.GetObjectByKey<HQMS_SysCodes>(1001);
+                resultsHeader.GradeID = null;
+                resultsHeader.InPlaceGroupSID = null;
+                resultsHeader.Duplicate = null;
+                resultsHeader.DuplicatedResultHeaderID = null;
+                resultsHeader.TrackingID = null;
+                resultsHeader.LotNumber = null;
+                resultsHeader.NoteID = null;
+                resultsHeader.ExternalTest = null;
                 // RowVersion starts at 1 for a new row. GetNextDocumentNumber raises the version
                 // by hand in the same way.
-                HQMS_ResultsHeader.RowVersion = 1;
-                HQMS_ResultsHeader.CreatedBy = userName;
-                HQMS_ResultsHeader.CreateDate = DateTime.Now;
-                HQMS_ResultsHeader.UserDefined2SID = null;
-                HQMS_ResultsHeader.UserDefined3SID = null;
-                HQMS_ResultsHeader.UserDefined4SID = null;
-                HQMS_ResultsHeader.UserDefined5SID = null;
-                HQMS_ResultsHeader.UserDefined6SID = null;
+                resultsHeader.RowVersion = 1;
+                resultsHeader.CreatedBy = userName;
+                resultsHeader.CreateDate = DateTime.Now;
+                resultsHeader.UserDefined2SID = null;
+                resultsHeader.UserDefined3SID = null;
+                resultsHeader.UserDefined4SID = null;
+                resultsHeader.UserDefined5SID = null;
+                resultsHeader.UserDefined6SID = null;
                 // UserDefined1 is a non-nullable DateTime, so DateTime.MinValue stands in for "not
                 // set".
-                HQMS_ResultsHeader.UserDefined1 = DateTime.MinValue;
+                resultsHeader.UserDefined1 = DateTime.MinValue;
                 // The user-defined strings start empty instead of null. The
                 // None2NullValueConverter on these properties controls what reaches the database.
-                HQMS_ResultsHeader.UserDefined2 = string.Empty;
-                HQMS_ResultsHeader.UserDefined3 = string.Empty;
-                HQMS_ResultsHeader.UserDefined4 = string.Empty;
-                HQMS_ResultsHeader.UserDefined5 = string.Empty;
-                HQMS_ResultsHeader.UserDefined6 = string.Empty;
+                resultsHeader.UserDefined2 = string.Empty;
+                resultsHeader.UserDefined3 = string.Empty;
+                resultsHeader.UserDefined4 = string.Empty;
+                resultsHeader.UserDefined5 = string.Empty;
+                resultsHeader.UserDefined6 = string.Empty;
                 // Locked is left null, which GetLocks treats the same as false.
-                HQMS_ResultsHeader.Locked = null;
+                resultsHeader.Locked = null;
             }
-            return HQMS_ResultsHeader;
+            return resultsHeader;
         }
 
         public bool AllResultsHaveEntries

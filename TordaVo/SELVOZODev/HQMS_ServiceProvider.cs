@@ -547,7 +547,7 @@ namespace TordaVo.SELVOZODev
         }
         #endregion
 
-        #region NonPersistent proeprties 
+        #region NonPersistent properties 
         [NonPersistent]
         public string CustomerName
         {
@@ -717,7 +717,7 @@ namespace TordaVo.SELVOZODev
     /// </summary>
     public class HQMS_ServiceProviderTest : XPLiteObject, INewRecordTracker
     {
-        #region NonPersistent proeprties 
+        #region NonPersistent properties 
         //these two are non-persistent fields to support the business rule engine and edit forms
         //they support tracking records for create, update and delete (i.e. CRUD) operations
         [NonPersistent]

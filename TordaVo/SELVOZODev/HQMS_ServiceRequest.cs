@@ -110,7 +110,7 @@ namespace TordaVo.SELVOZODev
                 : new Locking.LockDescriptor[] { };
         }
 
-        public void LockRelatedEntities(string userName, DateTime lockeDate, string formName)
+        public void LockRelatedEntities(string userName, DateTime lockedDate, string formName)
         {
            
         }
