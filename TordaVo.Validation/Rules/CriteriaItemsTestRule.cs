@@ -70,7 +70,7 @@ namespace TordaVo.Validation.Rules
             }
 
             // The unit check applies only to data type 2001 as the shown code treats it.
-            if (criteria?.DataTypeSID?.SysCodesID == 2001)
+            if (criteria?.DataTypeSID?.SysCodesID == HQMS_MConstants.CriteriaTestDataTypes.NumericDecimalSID)
             {
                 // When exactly one side has a unit, the row is accepted; units are compared only
                 // when both are set or both are missing.

@@ -51,7 +51,7 @@ namespace TordaVo.Validation.Rules
                     $"016, Test DataType {hqmsTest?.DataTypeSID?.SysCodeDesc} doesn't match Criteria DataType {hqmsCriteria?.DataTypeSID?.SysCodeDesc}");
 
             // ReSharper disable once PossibleNullReferenceException
-            if (hqmsCriteria?.DataTypeSID?.SysCodesID == 2001) // is number?
+            if (hqmsCriteria?.DataTypeSID?.SysCodesID == HQMS_MConstants.CriteriaTestDataTypes.NumericDecimalSID)
             {
                 // e.g. UnitOfMeasureSID can be null in csv
                 if (hqmsTest?.UnitOfMeasureSID == null ^ hqmsCriteria.UnitOfMeasureSID == null) return null;

@@ -31,7 +31,7 @@ namespace TordaVo.Validation.Rules
             var dataTypeSidValue = _session.Query<HQMS_SysCodes>().Where(s => s.SysCodeDesc == dataTypeSid)
                 .Select(s => s.SysCodesID).FirstOrDefault();
 
-            if (dataTypeSidValue != 2001)
+            if (dataTypeSidValue != HQMS_MConstants.CriteriaTestDataTypes.NumericDecimalSID)
                 return new ValidationError(rowIndex, null, property, $"036, Value '{value}' should be NULL, because DataTypeSID isn't 2001");
 
             return null;

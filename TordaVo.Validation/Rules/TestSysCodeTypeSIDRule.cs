@@ -36,7 +36,7 @@ namespace TordaVo.Validation.Rules
                 .Select(s => s.SysCodesID)
                 .FirstOrDefault();
 
-            if (dataTypeSysCodeId != 2004)
+            if (dataTypeSysCodeId != HQMS_MConstants.CriteriaTestDataTypes.SysCodeCollectionSID)
                 return Utils.IsNullValue(value)
                     ? null
                     : new ValidationError(rowIndex, null, property, $"041, '{value}' must be NULL because DataTypeSID is '{dataTypeSysCodeId}'", null);

@@ -18,7 +18,7 @@ namespace TordaVo.Validation.Validators
         /// <summary>
         /// InspectionCode and Description must be present, new to the database and unique in the
         /// table, within 50 and 200 characters. Neither has a TypeRule, unlike the matching defect
-        /// columns. Each SID column is checked against its own system code list by number (1, 7,
+        /// columns. Each SID column is checked against its own system code list (apply-to, then 7,
         /// 26, 27, 33) passed to SysCodeExistsRule, and any NoteID value is refused by
         /// NotAllowedToImportRule.
         /// </summary>
@@ -83,7 +83,7 @@ namespace TordaVo.Validation.Validators
                         {
                             new SysCodeExistsRule(
                                 session,
-                                1,
+                                SysCodeType.ApplyTo,
                                 true)
                         }
                     },

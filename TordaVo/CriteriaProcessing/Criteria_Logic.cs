@@ -173,10 +173,10 @@ namespace TordaVo.CriteriaProcessing
 
             switch (systemCodesID)
             {
-                // Data types 2004 and 2002 are compared by exact value or by reject list. Every
-                // other data type goes through tolerance limits.
-                case 2004:
-                case 2002:
+                // System code lists and yes/no are compared by exact value or by reject list.
+                // Every other data type goes through tolerance limits.
+                case HQMS_MConstants.CriteriaTestDataTypes.SysCodeCollectionSID:
+                case HQMS_MConstants.CriteriaTestDataTypes.YesNoSID:
                     EvaluateBoolAndSystemCodeListsCriteria(criteriaEntity, defaultDefectID, criteriaEntity.Value);
                     break;
 

@@ -61,13 +61,13 @@ namespace TordaVo.Mail
 
                     // 3700 events are keyed to a COA print header and 3701 events to a result row.
                     // ParentObjectID must be set to that record's key before calling.
-                    if (_mailEvent.MailEventSID.SysCodesID == 3700)
+                    if (_mailEvent.MailEventSID.SysCodesID == (int)Enums_Listing.EmailEventNumbers.COAPrintFinalize)
                     {
                         // Loading the header here matters: GetAttachments reads printHeader and
                         // does not load it itself.
                         printHeader = session.GetObjectByKey<SELVOZODev.HQMS_COAPrintHeader>(ParentObjectID);
                     }
-                    if (_mailEvent.MailEventSID.SysCodesID == 3701)
+                    if (_mailEvent.MailEventSID.SysCodesID == (int)Enums_Listing.EmailEventNumbers.AllInOneResultsFailure)
                     {
                         resultDetail = session.GetObjectByKey<SELVOZODev.HQMS_Results>(ParentObjectID);
                     }
@@ -215,7 +215,7 @@ namespace TordaVo.Mail
 
                 switch (_mailEvent.MailEventSID.SysCodesID)
                 {
-                    case 3700:
+                    case (int)Enums_Listing.EmailEventNumbers.COAPrintFinalize:
 
                         // The record is fetched again for each macro, so each macro reads the row
                         // as this session returns it.
@@ -224,7 +224,7 @@ namespace TordaVo.Mail
                         replacedValueString = replacedValueString.Replace("{" + v + "}", Convert.ToString(value1));
 
                         break;
-                    case 3701:
+                    case (int)Enums_Listing.EmailEventNumbers.AllInOneResultsFailure:
                         try
                         {
                             resultDetail = session.GetObjectByKey<SELVOZODev.HQMS_Results>(ParentObjectID);
@@ -262,7 +262,7 @@ namespace TordaVo.Mail
         {
             switch (_mailEvent.MailEventSID.SysCodesID)
             {
-                case 3700:
+                case (int)Enums_Listing.EmailEventNumbers.COAPrintFinalize:
 
                     // The stored finalized report is sent as COA.pdf. No attachment is added when
                     // it is null.
@@ -313,7 +313,7 @@ namespace TordaVo.Mail
             // Only COA events pull addresses from the customer record.
             if (_mailEvent.MailAddressFromDatabase)
             {
-                if (_mailEvent.MailEventSID.SysCodesID == 3700)
+                if (_mailEvent.MailEventSID.SysCodesID == (int)Enums_Listing.EmailEventNumbers.COAPrintFinalize)
                 {
                     //COA Gets from Customer
                     Email_To = Email_To + "," + GetMailAddressesFromCOACustomer();
@@ -342,7 +342,7 @@ namespace TordaVo.Mail
                     {
                         switch (_mailEvent.MailEventSID.SysCodesID)
                         {
-                            case 3700:
+                            case (int)Enums_Listing.EmailEventNumbers.COAPrintFinalize:
 
                                 // The entry's criteria are combined with the record's key. A count
                                 // above zero means this record satisfies the filter.
@@ -353,7 +353,7 @@ namespace TordaVo.Mail
                                 }
                                 break;
 
-                            case 3701:
+                            case (int)Enums_Listing.EmailEventNumbers.AllInOneResultsFailure:
                                 int count1 = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_Results), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailTO.FilterCriteria + " AND ResultsID = " + Convert.ToString(ParentObjectID))));
                                 if (count1 > 0)
                                 {
@@ -380,7 +380,7 @@ namespace TordaVo.Mail
                     {
                         switch (_mailEvent.MailEventSID.SysCodesID)
                         {
-                            case 3700:
+                            case (int)Enums_Listing.EmailEventNumbers.COAPrintFinalize:
 
                                 int count = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_COAPrintHeader), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailCC.FilterCriteria + " AND COAPrintHeaderID = " + Convert.ToString(ParentObjectID))));
                                 if (count > 0)
@@ -389,7 +389,7 @@ namespace TordaVo.Mail
                                 }
                                 break;
 
-                            case 3701:
+                            case (int)Enums_Listing.EmailEventNumbers.AllInOneResultsFailure:
                                 int count1 = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_Results), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailCC.FilterCriteria + " AND ResultsID = " + Convert.ToString(ParentObjectID))));
                                 if (count1 > 0)
                                 {
@@ -416,7 +416,7 @@ namespace TordaVo.Mail
                     {
                         switch (_mailEvent.MailEventSID.SysCodesID)
                         {
-                            case 3700:
+                            case (int)Enums_Listing.EmailEventNumbers.COAPrintFinalize:
 
                                 int count = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_COAPrintHeader), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailBCC.FilterCriteria + " AND COAPrintHeaderID = " + Convert.ToString(ParentObjectID))));
                                 if (count > 0)
@@ -425,7 +425,7 @@ namespace TordaVo.Mail
                                 }
                                 break;
 
-                            case 3701:
+                            case (int)Enums_Listing.EmailEventNumbers.AllInOneResultsFailure:
                                 int count1 = Convert.ToInt32(session.Evaluate(typeof(SELVOZODev.HQMS_Results), CriteriaOperator.Parse("Count()"), CriteriaOperator.Parse(emailBCC.FilterCriteria + " AND ResultsID = " + Convert.ToString(ParentObjectID))));
                                 if (count1 > 0)
                                 {
