@@ -183,7 +183,7 @@ namespace TordaVo.Validation
                 // it. Otherwise the commit would save a half-filled record.
                 var newItem = typeToImport.CreateNewObject(_unitOfWork);
 
-                var rowIndex = dataTableToImport.Rows.IndexOf((row));
+                var rowIndex = dataTableToImport.Rows.IndexOf(row);
 
                 var validImport = ImportRow(dataTableToImport, typeToImport, members, row, Validator, rowIndex, newItem);
 

@@ -45,7 +45,7 @@ namespace TordaVo
                         }
                         // Convert.ToBoolean accepts true or false values and numbers, so a stored
                         // 1.0 shows as "Yes" and 0 shows as "No".
-                        return (Convert.ToBoolean(rawValue) == true ? "Yes" : "No");
+                        return (Convert.ToBoolean(rawValue) ? "Yes" : "No");
                     }
 
                 // SysCode replaced with the SysCode's Description
@@ -77,9 +77,8 @@ namespace TordaVo
                         ResultsDateRecords = new XPCollection<HQMS_ResultsDate>(session, (HQMS_ResultsDate.Fields.ResultsDateID == Convert.ToDecimal(rawValue)));
                         if (ResultsDateRecords.Any())
                         {
-                            // The cast to a nullable DateTime lets a record with no recorded time
-                            // show as an empty string instead of throwing.
-                            return (((DateTime?)ResultsDateRecords[0].RecordedDateTime)?.ToShortDateString() ?? string.Empty);
+                            // A record with no recorded time shows as an empty string.
+                            return (ResultsDateRecords[0].RecordedDateTime?.ToShortDateString() ?? string.Empty);
                         }
                         return string.Empty;
                     }
@@ -90,7 +89,7 @@ namespace TordaVo
                         ResultsDateRecords = new XPCollection<HQMS_ResultsDate>(session, (HQMS_ResultsDate.Fields.ResultsDateID == Convert.ToDecimal(rawValue)));
                         if (ResultsDateRecords.Any())
                         {
-                            return (((DateTime?)ResultsDateRecords[0].RecordedDateTime)?.ToShortTimeString() ?? string.Empty);
+                            return (ResultsDateRecords[0].RecordedDateTime?.ToShortTimeString() ?? string.Empty);
                         }
                         return string.Empty;
                     }
@@ -133,7 +132,7 @@ namespace TordaVo
                     {
                         if (formValue == null)
                         {
-                            return (decimal?)null;
+                            return null;
                         }
                         double trueFalseNumber;
                         // Is the value something like 0.0 or 1.0 (legacy data)?
@@ -145,7 +144,7 @@ namespace TordaVo
                         }
                         // Only "Yes" or "Y", matched case-sensitively, count as true; any other
                         // text saves as 0.
-                        return (decimal?)((formValue.ToString() == "Yes" || formValue.ToString() == "Y" ? 1 : 0));
+                        return (formValue.ToString() == "Yes" || formValue.ToString() == "Y" ? 1 : 0);
                     }
 
                 case HQMS_MConstants.CriteriaTestDataTypes.SysCodeCollectionSID:
@@ -166,14 +165,14 @@ namespace TordaVo
                             newResultsTextRecord.CreatedBy = string.Empty;
                             // The new record takes the result's ID as its key, which is why the
                             // returned key equals resultRecordID.
-                            newResultsTextRecord.ResultsTextID = (decimal)resultRecordID;
+                            newResultsTextRecord.ResultsTextID = resultRecordID;
 
-                            return Convert.ToDecimal(newResultsTextRecord.ResultsTextID);
+                            return newResultsTextRecord.ResultsTextID;
                         }
                         // The existing record is changed in the session and is written only when
                         // the session commits.
                         ResultsTextRecords[0].Description = Convert.ToString(formValue);
-                        return Convert.ToDecimal(ResultsTextRecords[0].ResultsTextID);
+                        return ResultsTextRecords[0].ResultsTextID;
                     }
 
                 case HQMS_MConstants.CriteriaTestDataTypes.DateSID:
@@ -192,7 +191,7 @@ namespace TordaVo
                             {
                                 newResultsDateRecord = new HQMS_ResultsDate(session);
                                 newResultsDateRecord.CreatedBy = "Change this";
-                                newResultsDateRecord.ResultsDateID = (decimal)resultRecordID;
+                                newResultsDateRecord.ResultsDateID = resultRecordID;
                             }
 
                             else
@@ -200,10 +199,10 @@ namespace TordaVo
                                 newResultsDateRecord = new HQMS_ResultsDate(session);
                                 newResultsDateRecord.CreatedBy = "Change this";
                                 newResultsDateRecord.RecordedDateTime = Convert.ToDateTime(formValue);
-                                newResultsDateRecord.ResultsDateID = (decimal)resultRecordID;
+                                newResultsDateRecord.ResultsDateID = resultRecordID;
                             }
 
-                            return Convert.ToDecimal(newResultsDateRecord.ResultsDateID);
+                            return newResultsDateRecord.ResultsDateID;
                         }
                         // A null form value leaves the stored time as it was, so clearing a date
                         // does not erase it here.
@@ -218,7 +217,7 @@ namespace TordaVo
                         return ResultsDateRecords[0].ResultsDateID;
                     }
             }
-            return (decimal?)null;
+            return null;
         }
     }
 }

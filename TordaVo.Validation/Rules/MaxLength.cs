@@ -17,8 +17,7 @@ namespace TordaVo.Validation.Rules
         public ValidationError Check(string property, object value, int rowIndex)
         {
             int? length = value?.ToString().Length; 
-            int maxLength = _maxLength;
-            if (length == null || length <= maxLength) return null;
+            if (length == null || length <= _maxLength) return null;
 
             return new ValidationError(rowIndex, null, property, $"028, Length of '{value}': {value.ToString().Length}. Max Length: {_maxLength:G}");
         }

@@ -92,10 +92,10 @@ namespace TordaVo.CriteriaProcessing
             // picks (the single item row, else the first test row) is flagged ReferenceOnly. With
             // no such row it stays true.
             if (critItems.Count == 1)
-                noCritInItemControls = Convert.ToBoolean(critItems[0].CriteriaID.ReferenceOnly) ? false : true;
+                noCritInItemControls = !Convert.ToBoolean(critItems[0].CriteriaID.ReferenceOnly);
 
             else if (critTest.Count > 0)
-                noCritInItemControls = Convert.ToBoolean(critTest[0].CriteriaID.ReferenceOnly) ? false : true;
+                noCritInItemControls = !Convert.ToBoolean(critTest[0].CriteriaID.ReferenceOnly);
 
             var criteriaFound = false;
             var criteriaItemFound = false;
@@ -169,9 +169,8 @@ namespace TordaVo.CriteriaProcessing
             var idealValue = Convert.ToDecimal(criteriaEntity.Value);
             var positiveTolerance = criteriaEntity.PositiveTolerance;
             var negativeTolerance = criteriaEntity.NegativeTolerance;
-            var systemCodesID = criteriaEntity.DataTypeSID.SysCodesID;
 
-            switch (systemCodesID)
+            switch (criteriaEntity.DataTypeSID.SysCodesID)
             {
                 // System code lists and yes/no are compared by exact value or by reject list.
                 // Every other data type goes through tolerance limits.
@@ -461,23 +460,20 @@ namespace TordaVo.CriteriaProcessing
         private HQMS_Criteria FillCriteriaEntity(XPCollection<HQMS_CriteriaItems> criteriaItemCollection,
             XPCollection<HQMS_CriteriaTest> criteriaCollection, ref bool isCriteriaFound, ref bool isCriteriaItemFound)
         {
-            HQMS_Criteria criteriaEntity = null;
             if (criteriaItemCollection.Count == 1)
             {
                 isCriteriaItemFound = true;
-                criteriaEntity = criteriaItemCollection[0].CriteriaID;
-                return criteriaEntity;
+                return criteriaItemCollection[0].CriteriaID;
             }
 
             if (criteriaCollection.Any())
             {
-                criteriaEntity = criteriaCollection[0].CriteriaID;
                 isCriteriaFound = true;
-                return criteriaEntity;
+                return criteriaCollection[0].CriteriaID;
             }
 
             isCriteriaFound = false;
-            return criteriaEntity;
+            return null;
         }
 
     }

@@ -36,7 +36,7 @@ namespace TordaVo.Helpers {
                 new OperandValue(CreatedBy),
                 new OperandValue(TemplateID),
                 new OperandValue(CustomerItem),
-                new OperandValue(criteriaSID != 0 ? (object)criteriaSID : 1101));
+                new OperandValue(criteriaSID != 0 ? criteriaSID : 1101));
 
             // Maps each column name from the metadata probe to its ordinal, so result values are
             // found by position. A duplicate column name makes ToDictionary throw.

@@ -140,7 +140,6 @@ namespace TordaVo.Mail
         /// </summary>
         private string GenerateEmailBody(System.Byte[] bodyBinary)
         {
-            string retVal = string.Empty;
             string returnFromRichEditControl = string.Empty;
 
             if (bodyBinary != null)
@@ -206,8 +205,6 @@ namespace TordaVo.Mail
         /// </summary>
         private string ReplaceCurlyBracketsWithData(string textToReplace)
         {
-            string RetVal = string.Empty;
-
             string replacedValueString = textToReplace;
             var bracketedMacros = ExtractFromText(textToReplace, "{", "}");
             foreach (var v in bracketedMacros.Where(m => Regex.IsMatch(m, @"^[\w.]+$")))
@@ -220,16 +217,14 @@ namespace TordaVo.Mail
                         // The record is fetched again for each macro, so each macro reads the row
                         // as this session returns it.
                         printHeader = session.GetObjectByKey<SELVOZODev.HQMS_COAPrintHeader>(ParentObjectID);                            
-                        object value1 = GetValue(printHeader, v);                        
-                        replacedValueString = replacedValueString.Replace("{" + v + "}", Convert.ToString(value1));
+                        replacedValueString = replacedValueString.Replace("{" + v + "}", Convert.ToString(GetValue(printHeader, v)));
 
                         break;
                     case (int)Enums_Listing.EmailEventNumbers.AllInOneResultsFailure:
                         try
                         {
                             resultDetail = session.GetObjectByKey<SELVOZODev.HQMS_Results>(ParentObjectID);
-                            object value2 = GetValue(resultDetail, v);
-                            replacedValueString = replacedValueString.Replace("{" + v + "}", Convert.ToString(value2));
+                            replacedValueString = replacedValueString.Replace("{" + v + "}", Convert.ToString(GetValue(resultDetail, v)));
                         }
                         catch(Exception)
                         {
@@ -249,8 +244,7 @@ namespace TordaVo.Mail
         /// </summary>
         private object GetValue(object source, string path)
         {
-            string[] bits = path.Split('.');
-            return bits.Aggregate(source, (o, s) => o?.GetType().GetProperty(s)?.GetValue(o));
+            return path.Split('.').Aggregate(source, (o, s) => o?.GetType().GetProperty(s)?.GetValue(o));
         }
 
         public static object ReflectPropertyValue(object source, string property)
@@ -307,8 +301,6 @@ namespace TordaVo.Mail
             Email_To = string.Empty;
             Email_CC = string.Empty;
             Email_BCC = string.Empty;
-
-            string filtercriteria = string.Empty;
 
             // Only COA events pull addresses from the customer record.
             if (_mailEvent.MailAddressFromDatabase)

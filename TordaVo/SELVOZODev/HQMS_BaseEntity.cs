@@ -34,9 +34,7 @@ namespace TordaVo.SELVOZODev
         /// </summary>
         protected override void OnSaving()
         {
-            var type = this.GetType();
-
-            switch (type.Name)
+            switch (GetType().Name)
             {
                 case("HQMS_COAPrintHeader"):
                     HQMS_COAPrintHeader iCOAHeader = (HQMS_COAPrintHeader)this;

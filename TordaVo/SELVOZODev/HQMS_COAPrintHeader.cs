@@ -891,11 +891,10 @@ namespace TordaVo.SELVOZODev {
         public IEnumerable<HQMS_COAPrintDetail> RecreateCOADetails(UnitOfWork nestedUnitOfWork, IEnumerable<string> mainSerialLotNumbers) {
             //Get Details that can be run by only Item
             string mainItemNumber = InternalTestItem_?.ItemID;
-            var mainSL = mainSerialLotNumbers;
             // Example: template key 12 is sent as 12, while no template, key 0 or key -1 all
             // become null. The ?? 0 turns a missing template into 0, so one comparison covers both
             // cases.
-            var mainDetails = ProcessMainOrSecondaryItem(mainItemNumber, mainSL, (COATemplateHeaderID?.COATemplateHeaderID ?? 0) != 0 && COATemplateHeaderID.COATemplateHeaderID != -1 ? COATemplateHeaderID.COATemplateHeaderID : (int?)null, false);
+            var mainDetails = ProcessMainOrSecondaryItem(mainItemNumber, mainSerialLotNumbers, (COATemplateHeaderID?.COATemplateHeaderID ?? 0) != 0 && COATemplateHeaderID.COATemplateHeaderID != -1 ? COATemplateHeaderID.COATemplateHeaderID : (int?)null, false);
 
             // Secondary items are read from the nested unit of work, including rows not yet linked
             // to any header, so pending edits in that unit of work take part.
@@ -905,10 +904,7 @@ namespace TordaVo.SELVOZODev {
                 // with no selected lots contributes no lines at all.
                 var secondarySerialLotNumbers = GetSelectedSecondarySL(nestedUnitOfWork, secondaryItem.ItemID.ItemID).Select(s => s.SerialLotNumber).ToArray();
                 if (secondarySerialLotNumbers.Length > 0) {
-                    string itemNumber = secondaryItem.ItemID.ItemID;
-                    string[] secondarySL = secondarySerialLotNumbers;
-
-                    var secondaryDetails = ProcessMainOrSecondaryItem(itemNumber, secondarySL, (secondaryItem.COATemplateHeaderID?.COATemplateHeaderID ?? 0) != 0 && secondaryItem.COATemplateHeaderID.COATemplateHeaderID != -1 ? secondaryItem.COATemplateHeaderID.COATemplateHeaderID : (int?)null, true);
+                    var secondaryDetails = ProcessMainOrSecondaryItem(secondaryItem.ItemID.ItemID, secondarySerialLotNumbers, (secondaryItem.COATemplateHeaderID?.COATemplateHeaderID ?? 0) != 0 && secondaryItem.COATemplateHeaderID.COATemplateHeaderID != -1 ? secondaryItem.COATemplateHeaderID.COATemplateHeaderID : (int?)null, true);
                     // Concat is deferred, so the chain grows one secondary item at a time and is
                     // evaluated only when the result is enumerated.
                     mainDetails = mainDetails.Concat(secondaryDetails);
@@ -927,13 +923,11 @@ namespace TordaVo.SELVOZODev {
         /// becomes an empty string.
         /// </summary>
         private IEnumerable<HQMS_COAPrintDetail> ProcessMainOrSecondaryItem(string itemNumber, IEnumerable<string> serialLotNumbers, int? templateID, bool isSecondaryItem) {
-            var itemsString = String.Join(",", serialLotNumbers.Select(s => s ?? ""));
+            var joinedSerialLotNumbers = String.Join(",", serialLotNumbers.Select(s => s ?? ""));
 
-            var mainItemNumber = itemNumber;
-            var mainSerialLotNumbers = itemsString;
             // Along with the item, the procedure receives the current user name, the template key,
             // the criteria item's ItemID and UseCriteriaTypeSID; it runs on this header's Session.
-            var details = SprocHelperEx.ExecALVELIO_HQMS_prc_GetResultsForCOADetails(Session, mainItemNumber, mainSerialLotNumbers, QESXPO_Globals.UserName, templateID, CriteriaItemNumber?.ItemID, UseCriteriaTypeSID);
+            var details = SprocHelperEx.ExecALVELIO_HQMS_prc_GetResultsForCOADetails(Session, itemNumber, joinedSerialLotNumbers, QESXPO_Globals.UserName, templateID, CriteriaItemNumber?.ItemID, UseCriteriaTypeSID);
             // Assigning this header to each line is what lets GetDetails, and so SaveDetails, find
             // the line by header key once it is saved.
             foreach (var item in details) {
@@ -1007,8 +1001,7 @@ namespace TordaVo.SELVOZODev {
         /// stored.
         /// </summary>
         public IEnumerable<string> LoadSerialLots<T>() where T : ISelectedSL {
-            var xpSelectedSLResult = new XPQuery<T>(Session).Where(ssl => ssl.COAPrintHeaderID == COAPrintHeaderID).Select(ssl => ssl.SerialLotNumber);
-            return xpSelectedSLResult.ToArray();
+            return new XPQuery<T>(Session).Where(ssl => ssl.COAPrintHeaderID == COAPrintHeaderID).Select(ssl => ssl.SerialLotNumber).ToArray();
         }
 
         /// <summary>
@@ -1098,7 +1091,7 @@ namespace TordaVo.SELVOZODev {
         /// returns secondary items with no header at all.
         /// </summary>
         public IEnumerable<HQMS_COAPrintSecondaryItem> GetSecondaryItems(UnitOfWork unitOfWork) {
-            return new XPQuery<HQMS_COAPrintSecondaryItem>((Session)unitOfWork, true).Where(d => d.COAPrintHeaderID == null || d.COAPrintHeaderID.COAPrintHeaderID == COAPrintHeaderID).ToArray();
+            return new XPQuery<HQMS_COAPrintSecondaryItem>(unitOfWork, true).Where(d => d.COAPrintHeaderID == null || d.COAPrintHeaderID.COAPrintHeaderID == COAPrintHeaderID).ToArray();
         }
 
 
@@ -1107,7 +1100,7 @@ namespace TordaVo.SELVOZODev {
         /// including pending ones, keeping only those whose item's ItemID equals secondaryItemID.
         /// </summary>
         public IEnumerable<HQMS_COAPrintSecondaryProcessSL> GetSelectedSecondarySL(UnitOfWork unitOfWork, string secondaryItemID) {
-            return new XPQuery<HQMS_COAPrintSecondaryProcessSL>((Session)unitOfWork, true).Where(d => (d.COAPrintHeaderID == null || d.COAPrintHeaderID.COAPrintHeaderID == COAPrintHeaderID) && d.ItemID.ItemID == secondaryItemID).ToArray();
+            return new XPQuery<HQMS_COAPrintSecondaryProcessSL>(unitOfWork, true).Where(d => (d.COAPrintHeaderID == null || d.COAPrintHeaderID.COAPrintHeaderID == COAPrintHeaderID) && d.ItemID.ItemID == secondaryItemID).ToArray();
         }
     }
 }

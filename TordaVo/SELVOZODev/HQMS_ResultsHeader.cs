@@ -72,8 +72,7 @@ namespace TordaVo.SELVOZODev
         public static object GetNullEntity(UnitOfWork session)
         {
             //Create an entity and set the property(ies) to represent a "none" value.  
-            var nullEntity = new HQMS_ResultsHeader(session) { ResultsHeaderID = -1, DocumentNumber = "<None>" };
-            return nullEntity;
+            return new HQMS_ResultsHeader(session) { ResultsHeaderID = -1, DocumentNumber = "<None>" };
         }
 
         /// <summary>
@@ -101,7 +100,6 @@ namespace TordaVo.SELVOZODev
             timerMessage += "Get Setup Record : " + stopwatch.Elapsed.TotalSeconds + Environment.NewLine;
 
             string documentPrefix = string.Empty;
-            string docNum = string.Empty;
 
             int docCount = 0;
 
@@ -215,9 +213,7 @@ namespace TordaVo.SELVOZODev
         {
             get
             {
-                bool ok = true;
-
-                return ok;
+                return true;
             }
         }
 
