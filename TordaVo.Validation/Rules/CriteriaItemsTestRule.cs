@@ -69,7 +69,7 @@ namespace TordaVo.Validation.Rules
                     $"009, Test DataType {test?.DataTypeSID?.SysCodeDesc} doesn't match Criteria DataType {criteria?.DataTypeSID?.SysCodeDesc}");
             }
 
-            // The unit check applies only to data type 2001 as the shown code treats it.
+            // The unit check applies only to number criteria.
             if (criteria?.DataTypeSID?.SysCodesID == HQMS_MConstants.CriteriaTestDataTypes.NumericDecimalSID)
             {
                 // When exactly one side has a unit, the row is accepted; units are compared only

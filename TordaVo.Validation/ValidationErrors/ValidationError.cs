@@ -11,7 +11,7 @@ namespace TordaVo.Validation.ValidationErrors
             KeyId = keyId;
             Column = column;
             Error = error;
-            // Without a note, the hint names the column, e.g. "Fix 'Operator' value".
+            // Without a note, the hint names the column, e.g. "Fix the 'Operator' value".
             Note = note ?? $"Fix the '{column}' value";
         }
 
